@@ -1,0 +1,53 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Toggles mute and shows voice buttons only in scenes where a clip exists.
+/// </summary>
+public class UiVoice : MonoBehaviour {
+    public Sprite voiceOn, voiceOff;
+    public Image[] voiceButtons;
+    int levelLoaded;
+
+	void UpdateButonVoice () {
+        foreach (Image voicet in voiceButtons)
+        {
+            Sprite voiceS = voiceOn;
+            if (UiControl.voiceMute) {
+                voiceS = voiceOff;
+            }
+            voicet.sprite = voiceS;
+	    }
+    }
+
+    void Start() {
+        UpdateButonVoice();
+    }
+
+    public void offOnVoice() {
+        UiControl.voiceMute = !UiControl.voiceMute;
+        UpdateButonVoice();
+    }
+
+    void Update() {
+        UpdateVoiceButton();
+    }
+
+    public void UpdateVoiceButton() {
+        // Checks every frame until a clip appears in a new level; after that the level is cached
+        // and checks stop.
+        if (levelLoaded == Application.loadedLevel) {
+            return;
+        }
+        bool state = false;
+        if (UiControl.voice != null) {
+            state = true;
+        }
+        foreach (Image voicet in voiceButtons) {
+            voicet.gameObject.transform.parent.gameObject.SetActive(state);
+        }
+        if (state) {
+            levelLoaded = Application.loadedLevel;
+        }
+    }
+}
