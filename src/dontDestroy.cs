@@ -62,8 +62,8 @@ public class dontDestroy : MonoBehaviour {
 		}
 
        if(rodytiRatuka && loaderScrean){
-			// The spinner hides once the loaded level differs from levelLoaded, which stays 0
-			// here.
+			// The spinner hides once the loaded level differs from levelLoaded, the level that
+			// LoadLevel left.
 			if(Application.loadedLevel != levelLoaded){
 			print ("levelLoaded: " +Application.loadedLevel);
 			rodytiRatuka = false;
@@ -81,6 +81,7 @@ public class dontDestroy : MonoBehaviour {
      {
 		print ("veikia loader");
 		rodytiRatuka = true;
+		levelLoaded = Application.loadedLevel;
 		if(loaderScrean){
 			RatukoMatomumas(rodytiRatuka);
 		

@@ -42,6 +42,13 @@ namespace UnityEngine
 			built.Clear();
 			foreach (GameObject go in made)
 				if (go.activeInHierarchy && !go.prefab) Activate(go, false);
+			Flush();
+		}
+
+		static void Flush()
+		{
+			foreach (Object o in destroyQueue.ToList()) Kill(o);
+			destroyQueue.Clear();
 		}
 
 		/// <summary>Marks a hierarchy as an asset: it takes no part in the frames and is only cloned.</summary>
@@ -83,8 +90,7 @@ namespace UnityEngine
 
 		static void EndOfFrame()
 		{
-			foreach (Object o in destroyQueue.ToList()) Kill(o);
-			destroyQueue.Clear();
+			Flush();
 			if (levelToLoad.HasValue) LoadLevel(levelToLoad.Value);
 			Input.EndFrame();
 			Time.time += Time.deltaTime;
@@ -321,14 +327,32 @@ namespace UnityEngine
 		static void CopyFields(Component from, Component to, Dictionary<Object, Object> map)
 		{
 			if (from is Behaviour) ((Behaviour)to).enabled = ((Behaviour)from).enabled;
-			bool engineType = from.GetType().Assembly == typeof(Engine).Assembly;
-			for (Type t = from.GetType(); t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour) && t != typeof(Transform); t = t.BaseType)
+			foreach (FieldInfo f in SerializedFields(from.GetType()))
+				f.SetValue(to, Remap(f.GetValue(from), map));
+		}
+
+		/// <summary>As Unity's serializer, leaves no serialized array, list, string or serializable class of a script null.</summary>
+		internal static void Serialized(Component c)
+		{
+			if (c.GetType().Assembly == typeof(Engine).Assembly) return;
+			foreach (FieldInfo f in SerializedFields(c.GetType()))
+			{
+				Type t = f.FieldType;
+				if (f.GetValue(c) != null || typeof(Object).IsAssignableFrom(t)) continue;
+				if (t.IsArray) f.SetValue(c, Array.CreateInstance(t.GetElementType(), 0));
+				else if (t == typeof(string)) f.SetValue(c, string.Empty);
+				else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) || t.IsClass && t.IsSerializable && t.GetConstructor(Type.EmptyTypes) != null)
+					f.SetValue(c, Activator.CreateInstance(t));
+			}
+		}
+
+		/// <summary>A script's public and [SerializeField] fields; all the state of an engine component.</summary>
+		static IEnumerable<FieldInfo> SerializedFields(Type type)
+		{
+			bool engine = type.Assembly == typeof(Engine).Assembly;
+			for (Type t = type; t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component) && t != typeof(Transform); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-				{
-					if (!engineType && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
-					if (f.IsDefined(typeof(NonSerializedAttribute))) continue;
-					f.SetValue(to, Remap(f.GetValue(from), map));
-				}
+					if ((engine || f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsDefined(typeof(NonSerializedAttribute))) yield return f;
 		}
 
 		static object Remap(object v, Dictionary<Object, Object> map)

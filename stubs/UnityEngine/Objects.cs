@@ -33,6 +33,11 @@ namespace UnityEngine
 			go.transform.root.gameObject.keep = true;
 		}
 
+		public static T[] FindObjectsOfType<T>() where T : Object
+		{
+			return Engine.objects.Where(o => !o.prefab && o.activeInHierarchy).SelectMany(o => o.components).OfType<T>().Where(c => !c.destroyed).ToArray();
+		}
+
 		public static Object Instantiate(Object original) { return Engine.Clone(original, null, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Engine.Clone(original, position, rotation); }
 	}
@@ -98,6 +103,7 @@ namespace UnityEngine
 			}
 			Component c = (Component)Activator.CreateInstance(type, true);
 			c.gameObject = this;
+			Engine.Serialized(c);
 			components.Add(c);
 			Engine.Added(c);
 			return c;
