@@ -29,10 +29,10 @@ public class OnTouchDown : MonoBehaviour {
 				}
 		// The click flag is consumed only when something is selected. Otherwise it stays set for
 		// later frames.
-		if (inputC.touchClick) {
+		if (inputC.click) {
 			if(selected)
 			{
-			inputC.touchClick = false;
+			inputC.click = false;
 				selected = false;
 				// The hit object must carry selectAndAnimate, or valdom is null here.
 				selectAndAnimate valdom = pazymetasObjektas.GetComponent<selectAndAnimate>();

@@ -330,9 +330,8 @@ public class inputC : MonoBehaviour
 			
 		if (Input.GetMouseButton(0) || Input.GetMouseButton(1))
 		{
-			// Only positive deltas count as movement, so peleJuda is set by moving right or up
-			// with a button held.
-			if (posY> 0.05f || posX > 0.05f) peleJuda = true;
+			// A move in any direction with a button held sets peleJuda.
+			if (Mathf.Abs(posY) > 0.05f || Mathf.Abs(posX) > 0.05f) peleJuda = true;
 		}
 		else{peleJuda = false;
 		}

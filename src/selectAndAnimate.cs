@@ -131,6 +131,7 @@ public class selectAndAnimate : MonoBehaviour {
 			busena = 2;
 			break;
 		}
+		if(busena == 2) gavejoScriptas = this;
 		
 		if(tekstoObjektas){
 			tekstas = tekstoObjektas.GetComponent<Text>();
@@ -183,8 +184,7 @@ public class selectAndAnimate : MonoBehaviour {
 	}
 	
 	void Update () {
-		// gavejoScriptas is set only for senders, so solo and all parts need it assigned or this
-		// dereference fails.
+		// A sender reads its receiver here; a solo or all part is its own receiver.
 		if(busena != 1){
 		  if(gavejoScriptas.zymeti){
 			if(changeColor && gavejoScriptas.pazymetas != gameObject){

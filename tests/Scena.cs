@@ -42,5 +42,50 @@ public abstract class Scena
 		Input.SetKey(key, false); Frames();
 	}
 
+	/// <summary>The main camera at (0, 0, -10), looking along +z.</summary>
+	protected static Camera Kamera()
+	{
+		Camera cam = Obj("Main Camera").AddComponent<Camera>();
+		cam.transform.position = new Vector3(0, 0, -10);
+		return cam;
+	}
+
+	/// <summary>Puts the mouse over a world point, as seen by the camera of Kamera.</summary>
+	protected static void Pointer(Vector3 world)
+	{
+		float t = Mathf.Sin(30 * Mathf.Deg2Rad) / Mathf.Cos(30 * Mathf.Deg2Rad), d = world.z + 10;
+		float aspect = (float)Screen.width / Screen.height;
+		Input.mousePosition = new Vector3((world.x / (d * t * aspect) + 1) / 2 * Screen.width, (world.y / (d * t) + 1) / 2 * Screen.height, 0);
+	}
+
+	protected static void Click()
+	{
+		Input.SetMouseButton(0, true); Frames();
+		Input.SetMouseButton(0, false); Frames();
+	}
+
+	/// <summary>A unit square facing the camera: triangle 0 lower right, triangle 1 upper left, one submesh each.</summary>
+	protected static Mesh Quad()
+	{
+		Mesh m = new Mesh();
+		m.vertices = new[] { new Vector3(-0.5f, -0.5f, 0), new Vector3(0.5f, -0.5f, 0), new Vector3(0.5f, 0.5f, 0), new Vector3(-0.5f, 0.5f, 0) };
+		m.subMeshCount = 2;
+		m.SetTriangles(new[] { 0, 1, 2 }, 0);
+		m.SetTriangles(new[] { 0, 2, 3 }, 1);
+		return m;
+	}
+
+	/// <summary>An object with the square as its mesh and materials of the given colours.</summary>
+	protected static GameObject Part(string name, Vector3 position, params Color[] colours)
+	{
+		GameObject go = Obj(name);
+		go.transform.position = position;
+		go.AddComponent<MeshFilter>().mesh = Quad();
+		go.AddComponent<MeshRenderer>().sharedMaterials = Array.ConvertAll(colours, c => { Material m = new Material((Shader)null); m.color = c; return m; });
+		return go;
+	}
+
+	protected static Color Spalva(GameObject go, int material = 0) { return go.GetComponent<Renderer>().materials[material].color; }
+
 	protected static void NoErrors() { Assert.Empty(Engine.errors); }
 }

@@ -72,18 +72,24 @@ namespace UnityEngine
 
 		static GameObject root(this GameObject go) { return go.transform.root.gameObject; }
 
-		/// <summary>One frame: contacts, mouse messages, Start, Update, coroutines, LateUpdate, OnGUI, then the end of the frame.</summary>
+		/// <summary>One frame: Start, contacts, mouse messages, Update, coroutines, LateUpdate, OnGUI, then the end of the frame.</summary>
 		public static void Frame()
 		{
+			Starts();
 			Contacts();
 			MouseMessages();
-			foreach (MonoBehaviour b in Live()) if (!b.started && Live(b)) { b.started = true; Send(b, "Start"); }
+			Starts();
 			foreach (MonoBehaviour b in Live()) if (b.started && Live(b)) Send(b, "Update");
 			foreach (Coroutine co in coroutines.ToList()) Resume(co);
 			foreach (MonoBehaviour b in Live()) if (b.started && Live(b)) Send(b, "LateUpdate");
 			foreach (MonoBehaviour b in Live()) if (Live(b)) Send(b, "OnGUI");
 			foreach (AudioSource a in objects.Where(o => !o.prefab).SelectMany(o => o.components.OfType<AudioSource>()).ToList()) a.Advance();
 			EndOfFrame();
+		}
+
+		static void Starts()
+		{
+			foreach (MonoBehaviour b in Live()) if (!b.started && Live(b)) { b.started = true; Send(b, "Start"); }
 		}
 
 		public static void Run(int frames) { for (int i = 0; i < frames; i++) Frame(); }
