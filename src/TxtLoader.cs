@@ -31,9 +31,8 @@ public class TxtLoader: MonoBehaviour {
 			}
 		}
 		
-		// WriteLine appends a line break, which stays on the last element when LoadList2 reads it
-		// back.
-		writer.WriteLine (tekstas);
+		// Written without a line break, so LoadList2 reads the last element back as it was.
+		writer.Write (tekstas);
 		writer.Close ();
 		Debug.Log ("failas išsaugotas: " + path + name + ".txt");		
 	}

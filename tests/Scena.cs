@@ -87,5 +87,28 @@ public abstract class Scena
 
 	protected static Color Spalva(GameObject go, int material = 0) { return go.GetComponent<Renderer>().materials[material].color; }
 
+	/// <summary>Serves body to every GET on 127.0.0.1 until the test process ends; returns the address without a scheme.</summary>
+	protected static string Serve(string body)
+	{
+		System.Net.Sockets.TcpListener probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+		probe.Start();
+		int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+		probe.Stop();
+		System.Net.HttpListener http = new System.Net.HttpListener();
+		http.Prefixes.Add("http://127.0.0.1:" + port + "/");
+		http.Start();
+		System.Threading.Tasks.Task.Run(async () =>
+		{
+			while (http.IsListening)
+			{
+				System.Net.HttpListenerContext c = await http.GetContextAsync();
+				byte[] bytes = System.Text.Encoding.UTF8.GetBytes(body);
+				await c.Response.OutputStream.WriteAsync(bytes, 0, bytes.Length);
+				c.Response.Close();
+			}
+		});
+		return "127.0.0.1:" + port + "/";
+	}
+
 	protected static void NoErrors() { Assert.Empty(Engine.errors); }
 }
