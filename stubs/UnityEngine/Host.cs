@@ -31,7 +31,7 @@ namespace UnityEngine
 		static bool[] buttons = new bool[3], buttonsBefore = new bool[3];
 		static Dictionary<string, float> axes = new Dictionary<string, float>();
 		public static Vector3 mousePosition { get; set; }
-		public static Touch[] touches { get; set; }
+		public static Touch[] touches { get; set; } = new Touch[0];
 
 		internal static void Reset()
 		{
@@ -62,23 +62,23 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float time { get; internal set; }
-		public static float deltaTime { get; set; }
+		public static float deltaTime { get; set; } = 0.02f;
 		public static int frameCount { get; internal set; }
 	}
 
 	public static class Screen
 	{
-		public static int width { get; set; }
-		public static int height { get; set; }
+		public static int width { get; set; } = 1024;
+		public static int height { get; set; } = 768;
 	}
 
 	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, OSXWebPlayer, WindowsWebPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer }
 
 	public static class Application
 	{
-		public static RuntimePlatform platform { get; set; }
+		public static RuntimePlatform platform { get; set; } = RuntimePlatform.LinuxPlayer;
 		public static bool isEditor { get; set; }
-		public static bool isPlaying { get; set; }
+		public static bool isPlaying { get; set; } = true;
 		public static bool isWebPlayer { get; set; }
 		public static bool isConsolePlatform { get; set; }
 		public static int loadedLevel { get; internal set; }
