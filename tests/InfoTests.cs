@@ -90,6 +90,11 @@ public class InfoTests : Scena
 		Assert.True(bar.animationOffOn.GetBool("OffOn"));
 		bar.OffText(); Frames();
 		Assert.False(bar.animationOffOn.GetBool("OffOn"));
+		info.UpdateSelectedforTimeLine(2); bar.On(); Frames();
+		Assert.Equal("durys", bar.infoText.text);
+		Assert.True(bar.animationOffOn.GetBool("OffOn"));
+		info.OffText(); Frames();
+		Assert.False(bar.animationOffOn.GetBool("OffOn"));
 		NoErrors();
 	}
 
@@ -366,6 +371,14 @@ public class InfoTests : Scena
 			return i;
 		});
 		Assert.Equal(new[] { "savas", "kitas" }, own.infoTextAprasymas);
+		UiTextBarInfo hashes = Build(() =>
+		{
+			UiTextBarInfo i = Add<UiTextBarInfo>(Obj("hashes"));
+			i.textload2 = true;
+			i.tekstFileApr = new TextAsset("pirmas\nsakinys#antras");
+			return i;
+		});
+		Assert.Equal(new[] { "pirmas\nsakinys", "antras" }, hashes.infoTextAprasymas);
 		NoErrors();
 	}
 }

@@ -75,7 +75,7 @@ public class InputTests : Scena
 	public void TheCameraPansOrbitsAndZoomsFromInputAndTheZoomButtonsAnimateTheZoom()
 	{
 		Ivestis();
-		moverPos pan = null, orbit = null;
+		moverPos pan = null, orbit = null, slide = null;
 		Artintojas buttons = Build(() =>
 		{
 			pan = Add<moverPos>(Obj("pan"));
@@ -88,6 +88,12 @@ public class InputTests : Scena
 			orbit.zoomTipas = moverPos.ZoomTipas.none;
 			orbit.movingTarget = Obj("pivot").transform;
 			orbit.zoomTarget = pan.zoomTarget;
+			slide = Add<moverPos>(Obj("slide"));
+			slide.judejimooTipas = moverPos.JudejimooTipas.none;
+			slide.zoomTipas = moverPos.ZoomTipas.zoomMove;
+			slide.zoomTarget = Obj("slideTarget").transform;
+			slide.zoomTarget.localPosition = new Vector3(0, 1, 0);
+			slide.sliderTarget = Add<UnityEngine.UI.Slider>(Obj("slider")).transform;
 			Artintojas a = Add<Artintojas>(Obj("artintojas"));
 			a.mover = pan;
 			a.plius = Obj("plius");
@@ -108,6 +114,8 @@ public class InputTests : Scena
 		Input.SetAxis("Mouse ScrollWheel", 0);
 		Assert.Equal(0.6f, pan.zoom, 4);
 		Assert.Equal(5.6f, pan.transform.localPosition.z, 4);
+		Assert.Equal(0.1f, slide.sliderTarget.GetComponent<UnityEngine.UI.Slider>().value, 4);
+		Assert.Equal(new Vector3(0.1f, 1, 0), slide.zoomTarget.localPosition);
 		pan.zoomLimits = new Vector2(0, 1);
 		buttons.ZoomOutOn();
 		Frames(60);

@@ -122,6 +122,13 @@ public class SceneTests : Scena
 		ui.HomeButon(); Frames(2);
 		Assert.Equal(3, Application.loadedLevel);
 		Assert.False(UiControl.meniuOn);
+		ui.pazymetaPreke = Add<Text>(Obj("preke", ui.transform));
+		ui.pazymetaPreke.text = "2";
+		GameObject before = GameObject.Find("scena3");
+		ui.AtnaujintiPreke(); Frames(2);
+		Assert.Equal(2, UiControl.selected);
+		Assert.True(before == null);
+		Assert.NotNull(GameObject.Find("scena3"));
 	}
 
 	[Fact]

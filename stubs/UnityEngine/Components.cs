@@ -32,7 +32,6 @@ namespace UnityEngine
 		Material[] shared = new Material[0];
 		bool instanced;
 		public Material[] sharedMaterials { get { return (Material[])shared.Clone(); } set { shared = (Material[])value.Clone(); instanced = false; } }
-		public Material sharedMaterial { get { return shared.Length > 0 ? shared[0] : null; } set { sharedMaterials = new[] { value }; } }
 		public Material[] materials
 		{
 			get
@@ -83,8 +82,6 @@ namespace UnityEngine
 		public bool GetBool(string name) { return Get<bool>(name); }
 		public void SetInteger(string name, int value) { parameters[name] = value; }
 		public int GetInteger(string name) { return Get<int>(name); }
-		public void SetFloat(string name, float value) { parameters[name] = value; }
-		public float GetFloat(string name) { return Get<float>(name); }
 		public void ForceStateNormalizedTime(float time) { normalizedTime = time; }
 	}
 
@@ -102,7 +99,6 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1;
-		public bool loop;
 		public float time;
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = clip != null; }
@@ -112,7 +108,7 @@ namespace UnityEngine
 		{
 			if (!isPlaying || !gameObject.activeInHierarchy) return;
 			time += Time.deltaTime;
-			if (time >= clip.length) { if (loop) time -= clip.length; else Stop(); }
+			if (time >= clip.length) Stop();
 		}
 	}
 
@@ -136,7 +132,6 @@ namespace UnityEngine
 		public Texture2D(int width, int height) { this.width = width; this.height = height; pixels = new Color[width * height]; }
 		public void SetPixel(int x, int y, Color c) { pixels[y * width + x] = c; }
 		public Color GetPixel(int x, int y) { return pixels[Mathf.Clamp(y, 0, height - 1) * width + Mathf.Clamp(x, 0, width - 1)]; }
-		public void Apply() { }
 		/// <summary>u and v from 0 to 1, blended between the four nearest texel centres.</summary>
 		public Color GetPixelBilinear(float u, float v)
 		{
@@ -151,8 +146,7 @@ namespace UnityEngine
 
 	public class Sprite : Object
 	{
-		public Texture2D texture { get; private set; }
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { texture = texture }; }
+		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite(); }
 	}
 
 	public class TextAsset : Object

@@ -100,7 +100,6 @@ namespace UnityEngine
 			if (levelToLoad.HasValue) LoadLevel(levelToLoad.Value);
 			Input.EndFrame();
 			Time.time += Time.deltaTime;
-			Time.frameCount++;
 		}
 
 		/// <summary>Starts a fresh play session: no objects, and every static of the scripts and of the engine as at start.</summary>
@@ -109,7 +108,7 @@ namespace UnityEngine
 			foreach (GameObject go in objects.ToList()) go.destroyed = true;
 			objects.Clear(); destroyQueue.Clear(); coroutines.Clear(); built.Clear(); scenes.Clear(); touching.Clear(); errors.Clear();
 			building = 0; levelToLoad = null; mouseOver = mouseDownOn = null;
-			Time.time = 0; Time.deltaTime = 0.02f; Time.frameCount = 0;
+			Time.time = 0; Time.deltaTime = 0.02f;
 			Application.Reset(); Input.Reset(); Screen.width = 1024; Screen.height = 768;
 			PlayerPrefs.DeleteAll(); Random.seed = 0;
 			EventSystems.EventSystem.current = null; Event.current = null;
@@ -121,10 +120,12 @@ namespace UnityEngine
 			if (initialStatics == null)
 			{
 				initialStatics = new Dictionary<FieldInfo, object>();
-				foreach (Assembly asm in AppDomain.CurrentDomain.GetAssemblies().Where(a => a.GetName().Name == "Assembly-CSharp"))
-					foreach (Type t in asm.GetTypes().Where(t => !t.IsGenericTypeDefinition))
-						foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-							if (!f.IsLiteral && !f.IsInitOnly) initialStatics[f] = Copy(f.GetValue(null));
+				Assembly scripts;
+				try { scripts = Assembly.Load("Assembly-CSharp"); }
+				catch (System.IO.FileNotFoundException) { return; }
+				foreach (Type t in scripts.GetTypes().Where(t => !t.IsGenericTypeDefinition))
+					foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+						if (!f.IsLiteral && !f.IsInitOnly) initialStatics[f] = Copy(f.GetValue(null));
 			}
 			foreach (var kv in initialStatics) kv.Key.SetValue(null, Copy(kv.Value));
 		}
@@ -196,7 +197,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>Calls a message on one behaviour, as Unity's SendMessage; what it throws is logged.</summary>
-		public static void Send(Component c, string message, object arg = null)
+		internal static void Send(Component c, string message, object arg = null)
 		{
 			MethodInfo m = Method(c.GetType(), message);
 			if (m == null) return;
@@ -260,10 +261,9 @@ namespace UnityEngine
 				mouseOver = over;
 				SendAll(over, "OnMouseEnter");
 			}
-			if (Input.GetMouseButtonDown(0)) { mouseDownOn = over; SendAll(over, "OnMouseDown"); }
+			if (Input.GetMouseButtonDown(0)) mouseDownOn = over;
 			if (Input.GetMouseButtonUp(0))
 			{
-				if (mouseDownOn) SendAll(mouseDownOn, "OnMouseUp");
 				if (over != null && over == mouseDownOn) SendAll(over, "OnMouseUpAsButton");
 				mouseDownOn = null;
 			}

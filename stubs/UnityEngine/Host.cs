@@ -63,7 +63,6 @@ namespace UnityEngine
 	{
 		public static float time { get; internal set; }
 		public static float deltaTime { get; set; } = 0.02f;
-		public static int frameCount { get; internal set; }
 	}
 
 	public static class Screen
