@@ -33,6 +33,19 @@ public class InfoTests : Scena
 		return info;
 	}
 
+	// A bar that reads its own descriptions from a text file, unless informacija holds texts for saveName.
+	static UiTextBarInfo Savas(string name, string aprasymai, bool textload2 = false)
+	{
+		return Build(() =>
+		{
+			UiTextBarInfo i = Add<UiTextBarInfo>(Obj(name));
+			i.saveName = "variklis";
+			i.textload2 = textload2;
+			i.tekstFileApr = new TextAsset(aprasymai);
+			return i;
+		});
+	}
+
 	static UiLoader Loader()
 	{
 		UiLoader l = Add<UiLoader>(Obj("loader"));
@@ -345,13 +358,7 @@ public class InfoTests : Scena
 		Build(() => Add<informacija>(Obj("informacija")).url = url);
 		Frames(2);
 		Assert.True(informacija.updated);
-		UiTextBarInfo late = Build(() =>
-		{
-			UiTextBarInfo i = Add<UiTextBarInfo>(Obj("late"));
-			i.saveName = "variklis";
-			i.tekstFileApr = new TextAsset("savas");
-			return i;
-		});
+		UiTextBarInfo late = Savas("late", "savas");
 		Assert.Equal(new[] { "Variklis", "Ratai", "Durys" }, late.infoTextPavadinimas);
 		Assert.Equal("aa bb cc dd ee ff gg hh", UiControl.infoText);
 		NoErrors();
@@ -363,21 +370,9 @@ public class InfoTests : Scena
 		Build(() => Add<informacija>(Obj("informacija")).url = "127.0.0.1:1/");
 		Frames(2);
 		Assert.False(informacija.updated);
-		UiTextBarInfo own = Build(() =>
-		{
-			UiTextBarInfo i = Add<UiTextBarInfo>(Obj("own"));
-			i.saveName = "variklis";
-			i.tekstFileApr = new TextAsset("savas\nkitas");
-			return i;
-		});
+		UiTextBarInfo own = Savas("own", "savas\nkitas");
 		Assert.Equal(new[] { "savas", "kitas" }, own.infoTextAprasymas);
-		UiTextBarInfo hashes = Build(() =>
-		{
-			UiTextBarInfo i = Add<UiTextBarInfo>(Obj("hashes"));
-			i.textload2 = true;
-			i.tekstFileApr = new TextAsset("pirmas\nsakinys#antras");
-			return i;
-		});
+		UiTextBarInfo hashes = Savas("hashes", "pirmas\nsakinys#antras", true);
 		Assert.Equal(new[] { "pirmas\nsakinys", "antras" }, hashes.infoTextAprasymas);
 		NoErrors();
 	}

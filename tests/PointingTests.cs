@@ -83,7 +83,6 @@ public class PointingTests : Scena
 	[Fact]
 	public void TapsAndToolClicksReachThePartUnderThem()
 	{
-		Engine.Scene(2, () => Obj("lygis2"));
 		GameObject kita = null;
 		selector sel = null;
 		selectAndAnimate solo = Scene(() =>

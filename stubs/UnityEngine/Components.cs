@@ -161,7 +161,7 @@ namespace UnityEngine
 		/// <summary>The first enabled camera on an active object.</summary>
 		public static Camera main
 		{
-			get { return Engine.objects.Where(o => !o.prefab && o.activeInHierarchy).SelectMany(o => o.components.OfType<Camera>()).FirstOrDefault(c => c.enabled); }
+			get { return Engine.Active<Camera>().FirstOrDefault(c => c.enabled); }
 		}
 		Vector3 Direction(Vector3 p)
 		{
@@ -279,7 +279,7 @@ namespace UnityEngine
 		{
 			hitInfo = new RaycastHit();
 			bool found = false;
-			foreach (Collider c in Engine.objects.Where(o => !o.prefab && o.activeInHierarchy).SelectMany(o => o.components.OfType<Collider>()).ToList())
+			foreach (Collider c in Engine.Active<Collider>())
 			{
 				RaycastHit h;
 				if (!c.enabled || !c.Raycast(ray, out h) || (found && h.distance >= hitInfo.distance)) continue;

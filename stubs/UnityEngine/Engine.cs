@@ -83,7 +83,7 @@ namespace UnityEngine
 			foreach (Coroutine co in coroutines.ToList()) Resume(co);
 			foreach (MonoBehaviour b in Live()) if (b.started && Live(b)) Send(b, "LateUpdate");
 			foreach (MonoBehaviour b in Live()) if (Live(b)) Send(b, "OnGUI");
-			foreach (AudioSource a in objects.Where(o => !o.prefab).SelectMany(o => o.components.OfType<AudioSource>()).ToList()) a.Advance();
+			foreach (AudioSource a in Active<AudioSource>()) a.Advance();
 			EndOfFrame();
 		}
 
@@ -137,10 +137,13 @@ namespace UnityEngine
 			return v;
 		}
 
-		static List<MonoBehaviour> Live()
+		/// <summary>The components of type T on the active objects of the scenes (prefabs take no part).</summary>
+		internal static List<T> Active<T>()
 		{
-			return objects.Where(o => !o.prefab && o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
+			return objects.Where(o => !o.prefab && o.activeInHierarchy).SelectMany(o => o.components).OfType<T>().ToList();
 		}
+
+		static List<MonoBehaviour> Live() { return Active<MonoBehaviour>(); }
 		static bool Live(MonoBehaviour b) { return !b.destroyed && b.awoken && b.enabled && b.gameObject.activeInHierarchy; }
 
 		internal static void Added(Component c)
@@ -271,7 +274,7 @@ namespace UnityEngine
 
 		static void Contacts()
 		{
-			List<Collider> all = objects.Where(o => !o.prefab && o.activeInHierarchy).SelectMany(o => o.components.OfType<Collider>()).Where(c => c.enabled).ToList();
+			List<Collider> all = Active<Collider>().Where(c => c.enabled).ToList();
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < all.Count; i++)
 				for (int j = i + 1; j < all.Count; j++)

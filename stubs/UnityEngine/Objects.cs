@@ -35,7 +35,7 @@ namespace UnityEngine
 
 		public static T[] FindObjectsOfType<T>() where T : Object
 		{
-			return Engine.objects.Where(o => !o.prefab && o.activeInHierarchy).SelectMany(o => o.components).OfType<T>().Where(c => !c.destroyed).ToArray();
+			return Engine.Active<T>().ToArray();
 		}
 
 		public static Object Instantiate(Object original) { return Engine.Clone(original, null, null); }
