@@ -30,7 +30,6 @@ static class Program
 			bar.prevButon.AddComponent<Button>();
 			bar.nextButon.AddComponent<Button>();
 			bar.targetPage = Child(ui, "pages");
-			new GameObject("Main Camera").AddComponent<Camera>();
 			new GameObject("loader").AddComponent<dontDestroy>().LoadingRatukas = Child(ui, "spinner");
 			Texts("Pradžia", "Mokomoji programa apie automobilį: rinkitės meniu ir lygį, spauskite dalis ir skaitykite jų aprašymus.");
 		});
@@ -59,9 +58,10 @@ static class Program
 		return go;
 	}
 
-	// A scene's info texts, sent to the bar when the scene starts.
+	// A scene's camera and info texts, sent to the bar when the scene starts.
 	static void Texts(string pavadinimas, string aprasymas)
 	{
+		new GameObject("Main Camera").AddComponent<Camera>();
 		UiTextBarInfo info = new GameObject("info").AddComponent<UiTextBarInfo>();
 		info.infoTextPavadinimas = new[] { pavadinimas };
 		info.infoTextAprasymas = new[] { aprasymas };

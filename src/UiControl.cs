@@ -76,7 +76,7 @@ public class UiControl : MonoBehaviour
 
     /// <summary>
     /// Splits at spaces into pages of about raidziuSkaicius characters; a word containing '#'
-    /// starts a new page. With "aa bb cc" and a limit of 4, the result is ["aa", "bb cc"].
+    /// starts a new page. With "aa bb cc" and a limit of 4, the result is ["aa", "bb", "cc"].
     /// </summary>
     public static string[] splitText(string tekstas, int raidziuSkaicius)
     {
@@ -96,7 +96,7 @@ public class UiControl : MonoBehaviour
             {
                 fullTextSplited = fullTextSplited + tempFullThisString;
                 tempFullThisString = newS;
-                raides = 0;
+                raides = newS.Length - newS.LastIndexOf('#') - 1;
             }
             else
             {
@@ -124,10 +124,9 @@ public class UiControl : MonoBehaviour
                 if (raides > raidziuSkaicius)
                 {
                     fullTextSplited = fullTextSplited + tempFullThisString + "#";
-                    // The overflowing word opens the next page, but its length is not counted
-                    // there.
+                    // The overflowing word opens the next page and its length counts there.
                     tempFullThisString = newS;
-                    raides = 0;
+                    raides = newS.Length;
                 }
                 else
                 {

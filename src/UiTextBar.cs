@@ -54,15 +54,7 @@ public class UiTextBar : MonoBehaviour {
         // Cached so that every new voice clip restores this starting push setting.
         voicePush = UiControl.voicePush;
 
-        // Falls back to the main camera's AudioSource and adds one if it has none.
-        if (!audioSource)
-        {
-            audioSource = Camera.main.gameObject.GetComponent<AudioSource>();
-            if (audioSource == null)
-            {
-                audioSource = Camera.main.gameObject.AddComponent<AudioSource>();
-            }
-        }
+        SurastiAudioSource();
 
         if (scroolBar)
         {
@@ -72,12 +64,25 @@ public class UiTextBar : MonoBehaviour {
 
     }
 
+    // Falls back to the main camera's AudioSource and adds one if it has none.
+    void SurastiAudioSource()
+    {
+        if (!audioSource)
+        {
+            audioSource = Camera.main.gameObject.GetComponent<AudioSource>();
+            if (audioSource == null)
+            {
+                audioSource = Camera.main.gameObject.AddComponent<AudioSource>();
+            }
+        }
+    }
+
     void PauseOffOn()
     {
         if (UiControl.voiceMute)
         {
             // Muting pauses only once. Unmuting resumes only when the source is not already
-            // playing.
+            // playing and, as in OffOnVoice, the text is shown or the clip is pushed.
             if (!muteOn && audioSource)
             {
                 audioSource.Pause();
@@ -89,11 +94,11 @@ public class UiTextBar : MonoBehaviour {
         {
             if (muteOn && audioSource)
             {
-                if (!audioSource.isPlaying)
+                if (!audioSource.isPlaying && (UiControl.voicePush || UiControl.textOn))
                 {
                     audioSource.Play();
-                    muteOn = false;
                 }
+                muteOn = false;
 
             }
 
@@ -170,10 +175,8 @@ public class UiTextBar : MonoBehaviour {
         Debug.Log("ikelia ---> audio: " + audioSource);
         // Cleared first so that each voice request is handled only once.
         UiControl.voiceOn = false;
-        if (!audioSource)
-        {
-            return;
-        }
+        // The old source is gone after a scene load: the new scene's one is taken.
+        SurastiAudioSource();
         // Setting the same clip again does not restart playback.
         if (audioSource.clip == UiControl.voice)
         {
@@ -317,12 +320,8 @@ public class UiTextBar : MonoBehaviour {
             naujas = naujas.Replace("¶", string.Empty);
             infoText.text = naujas;
         }
-        // The scroll bar is hidden for text shorter than raidziuSkaicius and is not shown again
-        // here.
-        if (UiControl.infoText.Length < raidziuSkaicius)
-        {
-            scroolBar.SetActive(false);
-        }
+        // The scroll bar is shown only for text of raidziuSkaicius characters or more.
+        scroolBar.SetActive(UiControl.infoText.Length >= raidziuSkaicius);
 
 
     }

@@ -7,7 +7,7 @@ using UnityEngine.UI;
 public class UiVoice : MonoBehaviour {
     public Sprite voiceOn, voiceOff;
     public Image[] voiceButtons;
-    int levelLoaded;
+    int levelLoaded = -1;
 
 	void UpdateButonVoice () {
         foreach (Image voicet in voiceButtons)
@@ -35,7 +35,7 @@ public class UiVoice : MonoBehaviour {
 
     public void UpdateVoiceButton() {
         // Checks every frame until a clip appears in a new level; after that the level is cached
-        // and checks stop.
+        // and checks stop until another level is loaded.
         if (levelLoaded == Application.loadedLevel) {
             return;
         }
@@ -46,8 +46,6 @@ public class UiVoice : MonoBehaviour {
         foreach (Image voicet in voiceButtons) {
             voicet.gameObject.transform.parent.gameObject.SetActive(state);
         }
-        if (state) {
-            levelLoaded = Application.loadedLevel;
-        }
+        levelLoaded = state ? Application.loadedLevel : -1;
     }
 }

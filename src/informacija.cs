@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using infoBar;
 
@@ -47,16 +48,16 @@ public class informacija : MonoBehaviour {
 
     /// <summary>
     /// One line a field: the id, the count of titles and the titles, the count of texts and the
-    /// texts.
+    /// texts. A line break in a title or text is kept as \n (\r as \r and \ as \\).
     /// </summary>
     public static void SaveText(informaciniaiTekstai[] tekstai) {
         List<string> eilutes = new List<string>();
         foreach (informaciniaiTekstai t in tekstai) {
             eilutes.Add(t.id);
             eilutes.Add(t.pavadinimas.Length + string.Empty);
-            eilutes.AddRange(t.pavadinimas);
+            eilutes.AddRange(System.Array.ConvertAll(t.pavadinimas, Eilute));
             eilutes.Add(t.tekstas.Length + string.Empty);
-            eilutes.AddRange(t.tekstas);
+            eilutes.AddRange(System.Array.ConvertAll(t.tekstas, Eilute));
         }
         TxtLoader.SaveList(eilutes.ToArray(), failas);
     }
@@ -81,6 +82,10 @@ public class informacija : MonoBehaviour {
         string[] dalis = new string[kiekis];
         System.Array.Copy(eilutes, i + 1, dalis, 0, kiekis);
         i += kiekis;
-        return dalis;
+        return System.Array.ConvertAll(dalis, Regex.Unescape);
+    }
+
+    static string Eilute(string tekstas) {
+        return (string.Empty + tekstas).Replace("\\", "\\\\").Replace("\r", "\\r").Replace("\n", "\\n");
     }
 }

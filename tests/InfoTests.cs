@@ -64,6 +64,7 @@ public class InfoTests : Scena
 			scroll = Add<UiTextBar>(Obj("scroll"));
 			scroll.infoText = Add<Text>(Obj("visas"));
 			scroll.scroolBar = Obj("juosta");
+			scroll.raidziuSkaicius = 10;
 			scroll.animationOffOn = Add<Animator>(scroll.gameObject);
 			UiTextBarInfo i = Info();
 			i.pavadinimas = new[] { "Zemelapis", "Kitas" };
@@ -79,14 +80,14 @@ public class InfoTests : Scena
 		Assert.Equal(3, dots.Length);
 		Assert.Equal(new[] { Color.red, Color.gray, Color.gray }, System.Array.ConvertAll(dots, d => d.color));
 		bar.Next();
-		Assert.Equal("dd ee ff gg", bar.infoText.text);
+		Assert.Equal("dd ee ff", bar.infoText.text);
 		Assert.True(prev.interactable && next.interactable);
 		Assert.Equal(Color.red, dots[1].color);
 		bar.Next(); bar.Next();
-		Assert.Equal("hh", bar.infoText.text);
+		Assert.Equal("gg hh", bar.infoText.text);
 		Assert.False(next.interactable);
 		bar.Back();
-		Assert.Equal("dd ee ff gg", bar.infoText.text);
+		Assert.Equal("dd ee ff", bar.infoText.text);
 		Animator mapAnim = bar.mapNameObect.GetComponent<Animator>();
 		Assert.Equal("Zemelapis", bar.mapNameObect.GetComponent<Text>().text);
 		Assert.True(mapAnim.GetBool("OffOn"));
@@ -108,13 +109,15 @@ public class InfoTests : Scena
 		Assert.True(bar.animationOffOn.GetBool("OffOn"));
 		info.OffText(); Frames();
 		Assert.False(bar.animationOffOn.GetBool("OffOn"));
+		info.UpdateInfoTextAll(0); Frames();
+		Assert.True(scroll.scroolBar.activeSelf);
 		NoErrors();
 	}
 
 	[Fact]
 	public void SplitTextBreaksPagesAtTheLimitAtHashWordsAndCountsANewlineAsALine()
 	{
-		Assert.Equal(new[] { "aa", "bb cc" }, UiControl.splitText("aa bb cc", 4));
+		Assert.Equal(new[] { "aa", "bb", "cc" }, UiControl.splitText("aa bb cc", 4));
 		Assert.Equal(new[] { "aa", "bb cc" }, UiControl.splitText("aa #bb cc", 100));
 		Assert.Equal(new[] { "aa", "\nbb" }, UiControl.splitText("aa \nbb", 20));
 		Assert.Equal(new[] { "aa \nbb" }, UiControl.splitText("aa \nbb", 40));
@@ -150,22 +153,28 @@ public class InfoTests : Scena
 		AudioClip clip = AudioClip.Create("balsas", 44100 * 10, 1, 44100, false);
 		UiTextBar bar = null;
 		UiVoice voice = null;
-		for (int n = 1; n < 3; n++)
+		for (int n = 0; n < 3; n++)
 		{
 			int s = n;
 			Engine.Scene(n, () =>
 			{
 				Kamera();
-				bar = Juosta();
 				Info().infoTextAudio = s == 1 ? new[] { clip } : new AudioClip[0];
-				voice = Add<UiVoice>(Obj("voice"));
-				voice.voiceButtons = new[] { Add<Image>(Obj("mygtukas", Obj("mygtukai").transform)) };
+				if (s > 0) return;
+				// The bar and the voice buttons sit on the UI that UiLoader keeps across loads.
+				UiLoader ui = Loader();
+				bar = Add<UiTextBar>(ui.gameObject);
+				bar.animationOffOn = Add<Animator>(ui.gameObject);
+				voice = Add<UiVoice>(Obj("voice", ui.transform));
+				voice.voiceButtons = new[] { Add<Image>(Obj("mygtukas", Obj("mygtukai", ui.transform).transform)) };
 			});
 		}
-		Engine.LoadLevel(1);
+		Engine.LoadLevel(0);
 		Frames();
-		AudioSource source = Camera.main.GetComponent<AudioSource>();
 		GameObject buttons = voice.voiceButtons[0].transform.parent.gameObject;
+		Assert.False(buttons.activeSelf);
+		Application.LoadLevel(1); Frames(2);
+		AudioSource source = Camera.main.GetComponent<AudioSource>();
 		Assert.Same(clip, source.clip);
 		Assert.False(source.isPlaying);
 		Assert.True(buttons.activeSelf);
@@ -178,8 +187,15 @@ public class InfoTests : Scena
 		bar.Off(); Frames();
 		Assert.False(source.isPlaying);
 		Assert.Equal(0.22f, source.time, 3);
+		voice.offOnVoice(); Frames();
+		voice.offOnVoice(); Frames();
+		Assert.False(source.isPlaying);
 		Application.LoadLevel(2); Frames(2);
-		Assert.False(voice.voiceButtons[0].transform.parent.gameObject.activeSelf);
+		Assert.False(buttons.activeSelf);
+		Application.LoadLevel(1); Frames(2);
+		Assert.True(buttons.activeSelf);
+		bar.On(); Frames();
+		Assert.True(Camera.main.GetComponent<AudioSource>().isPlaying);
 		NoErrors();
 	}
 
@@ -347,6 +363,7 @@ public class InfoTests : Scena
 		{
 			UiTextBarInfo i = Info("UiInfoBar");
 			i.saveName = "variklis";
+			i.infoTextAprasymas[1] = "trumpas\nkita eilute";
 			return Add<infoCatch>(Obj("catch"));
 		});
 		Frames();
@@ -360,6 +377,7 @@ public class InfoTests : Scena
 		Assert.True(informacija.updated);
 		UiTextBarInfo late = Savas("late", "savas");
 		Assert.Equal(new[] { "Variklis", "Ratai", "Durys" }, late.infoTextPavadinimas);
+		Assert.Equal("trumpas\nkita eilute", late.infoTextAprasymas[1]);
 		Assert.Equal("aa bb cc dd ee ff gg hh", UiControl.infoText);
 		NoErrors();
 	}
