@@ -23,10 +23,10 @@ public class map : MonoBehaviour {
 		peleJuda = inputC.peleJuda;
 		defColor = new Color[colorNumbers.Length];
 		if(value[Mapper.veikti] > 0) SpalvaDef();
-		// Description arrays grow to match value so they can be indexed by Mapper.veikti without
-		// overflow.
-		if(aprasymas.Length < value.Length)aprasymas = new string[value.Length];
-		if(aprasymasAntra.Length < value.Length)aprasymasAntra = new string[value.Length];
+		// Description arrays grow to match value, keeping what they hold, so they can be indexed by
+		// Mapper.veikti without overflow.
+		if(aprasymas.Length < value.Length)System.Array.Resize(ref aprasymas, value.Length);
+		if(aprasymasAntra.Length < value.Length)System.Array.Resize(ref aprasymasAntra, value.Length);
 		if(select)
 		{
 			for(int num = 0; num < colorNumbers.Length; num++)

@@ -99,9 +99,10 @@ private Slider slider;
 	}
 
 	void Start(){
+		if(!movingTarget){
+		movingTarget = transform;	
+		}
 		if(judejimooTipas == JudejimooTipas.sukti){
-		// Reads movingTarget before the null fallback below, so sukti mode needs movingTarget
-		// assigned in the inspector.
 		Vector3 rotacija = movingTarget.transform.eulerAngles;
 		inputRot = new Vector3(rotacija.y, rotacija.x, 0);
 		}
@@ -121,9 +122,6 @@ private Slider slider;
 		endMarker = transform.localPosition + transform.localPosition - zoomTarget.localPosition;
 		zoomPos = zoomTarget.localPosition;
 		
-		if(!movingTarget){
-		movingTarget = transform;	
-		}
 		santikis = optimalusEkranas / Screen.height;
 	}
 
@@ -172,9 +170,7 @@ private Slider slider;
 		zoom += (inputC.inputZoom.x * zoomSpeed + inputC.inputZoom.y * zoomSpeed) / 10;
 	
 		}
-		// moveAxis y and z are swapped here, so the y field moves along local z and z along local
-		// y.
-		Vector3 zoomOffset = new Vector3(zoom * moveAxis.x,zoom * moveAxis.z , zoom * moveAxis.y) + zoomPos;
+		Vector3 zoomOffset = new Vector3(zoom * moveAxis.x,zoom * moveAxis.y , zoom * moveAxis.z) + zoomPos;
 		zoomTarget.localPosition = zoomOffset;
 	}
 

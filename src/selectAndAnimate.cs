@@ -67,8 +67,8 @@ public class selectAndAnimate : MonoBehaviour {
 	void Select () {
 		Ray ray = Camera.main.ScreenPointToRay (Input.mousePosition);
 
-		// With touch, the first touch point replaces the mouse position.
-		if(inputC.touchOn){
+		// While a finger is down, the first touch point replaces the mouse position.
+		if(inputC.touchOn && Input.touchCount > 0){
 			ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
 		}
 

@@ -55,8 +55,6 @@ public class InputTests : Scena
 	{
 		Ivestis();
 		Build(Kamera);
-		Input.touches = new[] { new Touch { phase = TouchPhase.Stationary } };
-		Frames();
 		Input.touches = new[] { new Touch { phase = TouchPhase.Began, position = new Vector2(10, 10) } };
 		Frames();
 		Input.touches = new[] { new Touch { phase = TouchPhase.Ended, position = new Vector2(10, 10) } };
@@ -86,13 +84,13 @@ public class InputTests : Scena
 			orbit = Add<moverPos>(Obj("orbit"));
 			orbit.judejimooTipas = moverPos.JudejimooTipas.sukti;
 			orbit.zoomTipas = moverPos.ZoomTipas.none;
-			orbit.movingTarget = Obj("pivot").transform;
 			orbit.zoomTarget = pan.zoomTarget;
 			slide = Add<moverPos>(Obj("slide"));
 			slide.judejimooTipas = moverPos.JudejimooTipas.none;
 			slide.zoomTipas = moverPos.ZoomTipas.zoomMove;
 			slide.zoomTarget = Obj("slideTarget").transform;
 			slide.zoomTarget.localPosition = new Vector3(0, 1, 0);
+			slide.moveAxis = new Vector3(0, 1, 0);
 			slide.sliderTarget = Add<UnityEngine.UI.Slider>(Obj("slider")).transform;
 			Artintojas a = Add<Artintojas>(Obj("artintojas"));
 			a.mover = pan;
@@ -115,7 +113,7 @@ public class InputTests : Scena
 		Assert.Equal(0.6f, pan.zoom, 4);
 		Assert.Equal(5.6f, pan.transform.localPosition.z, 4);
 		Assert.Equal(0.1f, slide.sliderTarget.GetComponent<UnityEngine.UI.Slider>().value, 4);
-		Assert.Equal(new Vector3(0.1f, 1, 0), slide.zoomTarget.localPosition);
+		Assert.Equal(new Vector3(0, 1.1f, 0), slide.zoomTarget.localPosition);
 		pan.zoomLimits = new Vector2(0, 1);
 		buttons.ZoomOutOn();
 		Frames(60);

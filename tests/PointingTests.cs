@@ -98,9 +98,6 @@ public class PointingTests : Scena
 			return p;
 		});
 		Animator durys = solo.animuotasObjektas.GetComponent<Animator>();
-		Input.touches = new[] { new Touch { phase = TouchPhase.Stationary } };
-		Frames();
-		solo.enabled = false;
 		Pointer(new Vector3(0.2f, -0.2f, 0));
 		Vector2 ant = Input.mousePosition;
 		Input.touches = new[] { new Touch { phase = TouchPhase.Began, position = ant } };
@@ -116,6 +113,7 @@ public class PointingTests : Scena
 		Input.touches = new[] { new Touch { phase = TouchPhase.Ended, position = ant } };
 		Frames();
 		Assert.False(durys.GetBool("OffOn"));
+		Input.touches = new Touch[0]; Frames();
 		Pointer(new Vector3(2, 0, 0));
 		Input.touches = new[] { new Touch { phase = TouchPhase.Began, position = Input.mousePosition } };
 		Frames();
@@ -325,7 +323,7 @@ public class PointingTests : Scena
 			region = Add<map>(Part("Lietuva", Vector3.zero, Color.white));
 			region.pavadinimas = "Lietuva";
 			region.aprasymas = new[] { "gyventojai", "plotas" };
-			region.value = new[] { 0.5f, 0.25f };
+			region.value = new[] { 0.5f, 0.25f, 0f };
 			region.zaidimoLygis = 6;
 			empty = Add<map>(Part("Latvija", new Vector3(2, 0, 0), Color.white));
 			empty.value = new[] { 0.5f, 0f };

@@ -24,14 +24,20 @@ namespace UnityEngine
 		public TouchPhase phase { get; set; }
 	}
 
-	/// <summary>The host sets what is held, the pointer, the axes and the touches; pressed and released follow from the frame before.</summary>
+	/// <summary>
+	/// The host sets what is held, the pointer, the axes and the touches; pressed and released follow from the frame before.
+	/// While touches are given, the mouse follows the first one, as on a phone: its position, and button 0 down as it
+	/// begins, held while it lasts and up as it ends.
+	/// </summary>
 	public static class Input
 	{
 		static HashSet<KeyCode> keys = new HashSet<KeyCode>(), keysBefore = new HashSet<KeyCode>();
 		static bool[] buttons = new bool[3], buttonsBefore = new bool[3];
 		static Dictionary<string, float> axes = new Dictionary<string, float>();
-		public static Vector3 mousePosition { get; set; }
+		static Vector3 mouse;
+		public static Vector3 mousePosition { get { return touches.Length > 0 ? (Vector3)touches[0].position : mouse; } set { mouse = value; } }
 		public static Touch[] touches { get; set; } = new Touch[0];
+		static bool Finger(params TouchPhase[] phases) { return touches.Length > 0 && phases.Contains(touches[0].phase); }
 
 		internal static void Reset()
 		{
@@ -39,7 +45,7 @@ namespace UnityEngine
 			buttons = new bool[3]; buttonsBefore = new bool[3];
 			mousePosition = Vector3.zero; touches = new Touch[0];
 		}
-		internal static void EndFrame() { keysBefore = new HashSet<KeyCode>(keys); buttonsBefore = (bool[])buttons.Clone(); }
+		internal static void EndFrame() { mouse = mousePosition; keysBefore = new HashSet<KeyCode>(keys); buttonsBefore = (bool[])buttons.Clone(); }
 
 		public static void SetKey(KeyCode key, bool held) { if (held) keys.Add(key); else keys.Remove(key); }
 		public static void SetMouseButton(int button, bool held) { buttons[button] = held; }
@@ -50,9 +56,9 @@ namespace UnityEngine
 		public static bool GetKey(string name) { return GetKey(Key(name)); }
 		public static bool GetKeyDown(KeyCode key) { return keys.Contains(key) && !keysBefore.Contains(key); }
 		public static bool GetKeyDown(string name) { return GetKeyDown(Key(name)); }
-		public static bool GetMouseButton(int button) { return buttons[button]; }
-		public static bool GetMouseButtonDown(int button) { return buttons[button] && !buttonsBefore[button]; }
-		public static bool GetMouseButtonUp(int button) { return !buttons[button] && buttonsBefore[button]; }
+		public static bool GetMouseButton(int button) { return buttons[button] || button == 0 && Finger(TouchPhase.Began, TouchPhase.Moved, TouchPhase.Stationary); }
+		public static bool GetMouseButtonDown(int button) { return buttons[button] && !buttonsBefore[button] || button == 0 && Finger(TouchPhase.Began); }
+		public static bool GetMouseButtonUp(int button) { return !buttons[button] && buttonsBefore[button] || button == 0 && Finger(TouchPhase.Ended, TouchPhase.Canceled); }
 		public static float GetAxis(string axisName) { float v; return axes.TryGetValue(axisName, out v) ? v : 0f; }
 		public static int touchCount { get { return touches.Length; } }
 		public static Touch GetTouch(int index) { return touches[index]; }
