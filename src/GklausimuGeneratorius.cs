@@ -32,8 +32,8 @@ public class gklausimuGeneratorius : MonoBehaviour {
 
             string txtFile = txtKlausimai.text;
             txtFile = txtFile.Replace("\n", string.Empty);
-            // Format: items split by '#', fields by '*'. Entries without exactly three fields stay
-            // null in the array.
+            // Format: items split by '#', fields by '*'. Entries without exactly three fields are
+            // left out.
             string[] txtItems = txtFile.Split("#"[0]);
 
             klausimaiLoaded = new Uzduotys[txtItems.Length];
@@ -45,6 +45,7 @@ public class gklausimuGeneratorius : MonoBehaviour {
                     klausimaiLoaded[i] = new Uzduotys(txtKlausimas[0], txtKlausimas[1], txtKlausimas[2]);
                 }
             }
+            klausimaiLoaded = System.Array.FindAll(klausimaiLoaded, k => k != null);
         }
 
         klausimai = klausimaiLoaded;
@@ -114,11 +115,11 @@ public class gklausimuGeneratorius : MonoBehaviour {
 
         for (int i = 0; i < uzduociuKiekis; i++) {
 
-            // Each prefab is placed one prefab length further back, the length being the local
+            // Each prefab is placed one prefab length further on, the length being the local
             // position of its end.
-            Vector3 pos = new Vector3(-atstumas.x * i + startPos.x, 
-                -atstumas.y * i + startPos.y, 
-                -atstumas.z * i + startPos.z);
+            Vector3 pos = new Vector3(atstumas.x * i + startPos.x, 
+                atstumas.y * i + startPos.y, 
+                atstumas.z * i + startPos.z);
 
             Transform klausimasGO = Instantiate(prefab, pos, start.rotation) as Transform;
             klausimasGO.transform.parent = start;

@@ -63,6 +63,6 @@ public class UiSize : MonoBehaviour {
 		} else {
 			canvasSize.scaleFactor = 1;
 		}
-		Debug.Log ("atnaujino rezoliucija: " + skale +", meniu ilgis "+LastScreenHeight+", ekrano rezoliucija "+Screen.height);
+		Debug.Log ("atnaujino rezoliucija: " + skale +", meniu ilgis "+ilgis+", ekrano rezoliucija "+Screen.height);
 	}
 }

@@ -48,6 +48,7 @@ public class uzduotisLoader : MonoBehaviour {
 
     /// <summary>
     /// Same format as the bundled file: '#' between questions, '*' between the three fields.
+    /// Entries without three fields are left out.
     /// </summary>
     public static Uzduotys[] TextLoader(string txtFile) {
         txtFile = txtFile.Replace("\n", string.Empty);
@@ -63,6 +64,6 @@ public class uzduotisLoader : MonoBehaviour {
             }
         }
 
-        return klausimaiLoaded;
+        return System.Array.FindAll(klausimaiLoaded, k => k != null);
     }
 }

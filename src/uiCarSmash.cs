@@ -93,8 +93,9 @@ public class uiCarSmash : MonoBehaviour
 
 		reakcija = reakcijosLaikas + " m";
 		stabdymas = stabdymoLaikas + " m";
-		// Adds the two rounded values, so the shown total always matches the two shown parts.
-		visas = reakcijosLaikas + stabdymoLaikas + " m";
+		// Adds the two rounded values and rounds the sum to 0.1, so the shown total matches the two
+		// shown parts.
+		visas = Mathf.Round((reakcijosLaikas + stabdymoLaikas) * 10) / 10 + " m";
 
 		UpdateTxt ();
 	}

@@ -55,7 +55,7 @@ public class QuizTests : Scena
 		});
 		Frames();
 		Assert.Equal(3, gen.klausti.Length);
-		Assert.Equal(new[] { 10f, 5f, 0f }, gen.klausti.Select(k => k.transform.position.z));
+		Assert.Equal(new[] { 10f, 15f, 20f }, gen.klausti.Select(k => k.transform.position.z));
 		Assert.Equal(gen.klausti[2].end.position, gen.pabaiga.position);
 		Assert.Equal(new[] { "Kas?", "Kiek?", "Kur?" }, gen.klausti.Select(k => k.uzduotis).OrderBy(u => u));
 		foreach (klausimas k in gen.klausti)
@@ -75,16 +75,15 @@ public class QuizTests : Scena
 	}
 
 	[Fact]
-	public void TheTextAssetIsReadAsTheDownloadAndAnEntryWithoutThreeFieldsIsLeftEmpty()
+	public void TheTextAssetIsReadAsTheDownloadAndAnEntryWithoutThreeFieldsIsLeftOut()
 	{
 		Uzduotys[] read = uzduotisLoader.TextLoader("Kas?*Taip*Ne#Be lauku#Kur?*Cia");
 		Assert.Equal(new[] { "Kas?", "Taip", "Ne" }, new[] { read[0].uzduotis, read[0].atsakymas1, read[0].atsakymas2 });
-		Assert.Null(read[1]);
-		Assert.Null(read[2]);
+		Assert.Single(read);
 		gklausimuGeneratorius gen = Build(() =>
 		{
 			gklausimuGeneratorius g = Add<gklausimuGeneratorius>(Obj("generatorius"));
-			g.txtKlausimai = new TextAsset(Klausimai);
+			g.txtKlausimai = new TextAsset(Klausimai + "#Be atsakymu#");
 			g.uzduociuKiekis = 0;
 			return g;
 		});

@@ -277,6 +277,11 @@ public class SceneTests : Scena
 		Assert.False(button.GetBool("OffOn"));
 		music.OffOnMusic();
 		Assert.Equal(1f, music.audio.volume);
+		music.OffOnMusic();
+		Application.LoadLevel(1); Frames(2);
+		music = Object.FindObjectsOfType<musicScript>()[0];
+		music.OffOnMusic();
+		Assert.True(music.audio.isPlaying);
 		NoErrors();
 	}
 }

@@ -76,6 +76,8 @@ public class ScreenTests : Scena
 		Assert.Equal(new[] { "5 m", "3 m", "8 m" }, new[] { s.reakcija, s.stabdymas, s.visas });
 		s.SetGreitis(1);
 		Assert.Equal(new[] { "180 km/h", "52 m", "166 m", "218 m" }, new[] { s.speed, s.reakcija, s.stabdymas, s.visas });
+		s.SetGreitis(0.02f);
+		Assert.Equal(new[] { "5.8 m", "4.4 m", "10.2 m" }, new[] { s.reakcija, s.stabdymas, s.visas });
 	}
 
 	[Fact]

@@ -98,6 +98,8 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
+		/// <summary>Plays the clip when its object wakes or is switched on, as Unity's "Play On Awake".</summary>
+		public bool playOnAwake = true;
 		public float volume = 1;
 		public float time;
 		public bool isPlaying { get; private set; }

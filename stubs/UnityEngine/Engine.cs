@@ -160,6 +160,8 @@ namespace UnityEngine
 				if (!b.awoken) Wake(b);
 				else if (enable && b.enabled) Send(b, "OnEnable");
 			}
+			foreach (AudioSource a in go.GetComponentsInChildren<AudioSource>())
+				if (a.playOnAwake && a.enabled && a.gameObject.activeInHierarchy) a.Play();
 		}
 
 		internal static void Deactivate(GameObject go)
