@@ -30,22 +30,9 @@ public class gklausimuGeneratorius : MonoBehaviour {
         else {
             if (!txtKlausimai) return;
 
-            string txtFile = txtKlausimai.text;
-            txtFile = txtFile.Replace("\n", string.Empty);
-            // Format: items split by '#', fields by '*'. Entries without exactly three fields are
-            // left out.
-            string[] txtItems = txtFile.Split("#"[0]);
-
-            klausimaiLoaded = new Uzduotys[txtItems.Length];
-
-            for (int i = 0; i < klausimaiLoaded.Length; i++) {
-                string[] txtKlausimas = txtItems[i].Split("*"[0]);
-
-                if (txtKlausimas.Length == 3) {
-                    klausimaiLoaded[i] = new Uzduotys(txtKlausimas[0], txtKlausimas[1], txtKlausimas[2]);
-                }
-            }
-            klausimaiLoaded = System.Array.FindAll(klausimaiLoaded, k => k != null);
+            // Read as the download is: items split by '#', fields by '*', entries without three
+            // fields left out.
+            klausimaiLoaded = uzduotisLoader.TextLoader(txtKlausimai.text);
         }
 
         klausimai = klausimaiLoaded;
