@@ -71,16 +71,16 @@ public class LineCreeator : MonoBehaviour {
 		GameObject[] tekstuMasyvas = GetComponent<LineInfo>().tekstai;
 		GameObject[] linijuMasyvas = GetComponent<LineInfo>().linijos;
 
-		// Arrays are grown by one copy each time; linijos must be at least as long as tekstai.
+		// Each array grows by one at its own end, so linijos may be longer than tekstai.
 		int ilgis = tekstuMasyvas.Length + 1;
 		GameObject[] laikinasTekstuMasyvas = new GameObject[ilgis];
-		GameObject[] laikinasLinijuMasyvas = new GameObject[ilgis];
+		GameObject[] laikinasLinijuMasyvas = new GameObject[linijuMasyvas.Length + 1];
 		
 		for (int i = 0 ; i < tekstuMasyvas.Length; i++) 
 		{
 			laikinasTekstuMasyvas [ i ] = tekstuMasyvas [ i ];
-			laikinasLinijuMasyvas [ i ] = linijuMasyvas [ i ];
 		}
+		System.Array.Copy(linijuMasyvas, laikinasLinijuMasyvas, linijuMasyvas.Length);
 		
 		laikinasTekstuMasyvas [tekstuMasyvas.Length] = textClone;
 		laikinasLinijuMasyvas [linijuMasyvas.Length] = linjaClone;

@@ -34,9 +34,9 @@ public class OnTouchDown : MonoBehaviour {
 			{
 			inputC.click = false;
 				selected = false;
-				// The hit object must carry selectAndAnimate, or valdom is null here.
+				// A hit object without selectAndAnimate takes no click.
 				selectAndAnimate valdom = pazymetasObjektas.GetComponent<selectAndAnimate>();
-				valdom.PaspaustasObjektas();
+				if (valdom) valdom.PaspaustasObjektas();
 			}
 		}
 	}

@@ -33,9 +33,9 @@ public class uiCarAnimator : MonoBehaviour {
     public void Start() {
         if (linijos) linijos.SetActive(false);
         MoveLine(0, 0);
+        if (!animacija) animacija = gameObject.GetComponent<Animator>();
         if (tester) Animate(test.x, test.y, test.z);
 
-        if (!animacija) animacija = gameObject.GetComponent<Animator>();
 
         
     }

@@ -330,7 +330,6 @@ public class UiLoader : MonoBehaviour
         {
             defMeniu = desktopMeniu;
         }
-        ShowHideMeniu();
     }
 
     //--------------------------------->>> setup valiables

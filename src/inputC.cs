@@ -323,9 +323,11 @@ public class inputC : MonoBehaviour
 			{
 				// While any of these keys is held, the scroll zoom is not written, keeping the
 				// previous inputZoom.
-				if (Input.GetKey("space") || Input.GetKey("q") || Input.GetKey("w") || Input.GetKey("e") || Input.GetKey("r")) return;
+				if (!(Input.GetKey("space") || Input.GetKey("q") || Input.GetKey("w") || Input.GetKey("e") || Input.GetKey("r")))
+				{
 				float insynZoom = -Input.GetAxis("Mouse ScrollWheel") * 2f;
 				inputZoom = new Vector2(0f + insynZoom, 0);
+				}
 			}
 			
 		if (Input.GetMouseButton(0) || Input.GetMouseButton(1))

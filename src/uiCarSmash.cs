@@ -165,8 +165,9 @@ public class uiCarSmash : MonoBehaviour
 
 	void UpdateAnim()
 	{
-		// Called on every text refresh, so masina must be assigned before any Set call runs, or
-		// this dereferences null.
+		// Called on every text refresh; as in OffOnAnim, there may be no masina.
+		if (!masina)
+			return;
 		masina.updateLine (reakcijosAtstumasMetrais, stabdymoAtstumasMetrais);
 	}
 
