@@ -31,12 +31,10 @@ public class SelectGo2 : MonoBehaviour
     void Start()
     {
         defColor = new Color[colorNumbers.Length];
-        if (select)
+        // Taken whether or not select is on, since ChangeColor paints from them every frame.
+        for (int i = 0; i < colorNumbers.Length; i++)
         {
-            for (int i = 0; i < colorNumbers.Length; i++)
-            {
-                defColor[i] = renderer.materials[colorNumbers[i]].color;
-            }
+            defColor[i] = renderer.materials[colorNumbers[i]].color;
         }
     }
 

@@ -58,7 +58,7 @@ public class UiSelector : MonoBehaviour
             }
         }
         // ijungiam tik pazymeta
-        if (grupes[pazymetas])
+        if (pazymetas < grupes.Length && grupes[pazymetas])
         {
             grupes[pazymetas].SetActive(true);
         }
@@ -125,7 +125,7 @@ public class UiSelector : MonoBehaviour
             {
                 GetList(bodyList);
             }
-            if (grupes.Length > 0)
+            if (grupes.Length > 0 && pazymetas < grupes.Length)
             {
                 GetList(grupes[pazymetas]);
             }

@@ -146,7 +146,7 @@ public class UiTextBar : MonoBehaviour {
         {
             return;
         }
-        if(mapName == string.Empty)
+        if(UiControl.mapName == string.Empty)
         {
             return;
         }

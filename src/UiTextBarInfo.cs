@@ -187,6 +187,9 @@ public class UiTextBarInfo : MonoBehaviour {
 
     public void Pavadinimas(int nr) {
         if (pavadinimasPagalObjekta) {
+            if (infoTextPavadinimas.Length-1 < nr) {
+                return;
+            }
             UiControl.mapName = infoTextPavadinimas[nr];
             UiControl.mapNameUpdate = true;
         } else {
@@ -284,8 +287,7 @@ public class UiTextBarInfo : MonoBehaviour {
             if (tekstFileApr) {
                 infoTextAprasymas = TxtLoader.LoadListFromTxtFile2(tekstFileApr);
             }
-            // Requires at least one description, otherwise this log line throws.
-            Debug.Log("tekstas: " + infoTextAprasymas[0]);
+            Debug.Log("tekstas: " + (infoTextAprasymas.Length > 0 ? infoTextAprasymas[0] : string.Empty));
         } else {
             if (tekstFilePav) {
                 infoTextPavadinimas = TxtLoader.LoadListFromTxtFile(tekstFilePav);
@@ -318,7 +320,7 @@ public class UiTextBarInfo : MonoBehaviour {
 
     void UpdateTexEdit() {
         Debug.Log("------------------------------------------>");
-        Debug.Log("------->: " + infoTextPavadinimas[0]);
+        Debug.Log("------->: " + (infoTextPavadinimas.Length > 0 ? infoTextPavadinimas[0] : string.Empty));
         if (edit && !save) {
             // The entry under edit is saved before edited is moved to the new selection.
             if (edited != selected) {

@@ -43,6 +43,8 @@ public class infoBarAnimator : MonoBehaviour
         editON = edit;
         if (isaugotiDabartini)
         {
+            // The editor is filled first, so the entry that Save reads back from it keeps its value.
+            UpdateEdtiText();
             Save();
         }
 
@@ -168,7 +170,7 @@ public class infoBarAnimator : MonoBehaviour
     private void UpdateEdtiText()
     {
 
-        if (editTekst && tekstai.Length > 0)
+        if (editTekst && tekstai.Length > selected)
         {
             // Sets both the InputField and its child Text so the field shows the selected entry
             // before anything is typed.
@@ -176,13 +178,13 @@ public class infoBarAnimator : MonoBehaviour
             editTekst.GetComponent<Text>().text = tekstai[selected];
         }
 
-        if (editInfoName && infoTextPavadinimas.Length > 0)
+        if (editInfoName && infoTextPavadinimas.Length > selected)
         {
             editInfoName.transform.parent.gameObject.GetComponent<InputField>().text = infoTextPavadinimas[selected];
             editInfoName.GetComponent<Text>().text = infoTextPavadinimas[selected];
         }
 
-        if (editInfoTekst && infoTextAprasymas.Length > 0)
+        if (editInfoTekst && infoTextAprasymas.Length > selected)
         {
             editInfoTekst.transform.parent.gameObject.GetComponent<InputField>().text = infoTextAprasymas[selected];
             editInfoTekst.GetComponent<Text>().text = infoTextAprasymas[selected];
@@ -191,17 +193,17 @@ public class infoBarAnimator : MonoBehaviour
 
     private void SaveInfo()
     {
-        if (editTekst && tekstai.Length > 0)
+        if (editTekst && tekstai.Length > selected)
         {
             // Reads the child Text that the InputField draws, so the entry holds whatever was last
             // shown in the field.
             tekstai[selected] = editTekst.GetComponent<Text>().text;
         }
-        if (editInfoName && infoTextPavadinimas.Length > 0)
+        if (editInfoName && infoTextPavadinimas.Length > selected)
         {
             infoTextPavadinimas[selected] = editInfoName.GetComponent<Text>().text;
         }
-        if (editInfoTekst && infoTextAprasymas.Length > 0)
+        if (editInfoTekst && infoTextAprasymas.Length > selected)
         {
             infoTextAprasymas[selected] = editInfoTekst.GetComponent<Text>().text;
         }

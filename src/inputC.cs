@@ -68,6 +68,8 @@ public class inputC : MonoBehaviour
 		
 		if (Input.GetTouch(0).phase == TouchPhase.Moved)
 		{
+			// A move cancels the tap, so the finger lifting later is no click.
+			clickTime = 0;
 			zinute = "PIRSTAS JUDA"; return;
 		}
 		if (Input.GetTouch(0).phase == TouchPhase.Began)

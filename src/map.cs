@@ -81,8 +81,9 @@ public class map : MonoBehaviour {
 	}
 	
 	void MeniuOff(){
-		// Height is twice the value, e.g. value 0.5 gives y scale 1.
-		transform.localScale = new Vector3(1, 1 * value[Mapper.veikti] * 2, 1);
+		// Height is twice the value plus animationSize, as SpalvaDef leaves it, e.g. value 0.5
+		// gives y scale 1 + animationSize.
+		transform.localScale = new Vector3(1, 1 * value[Mapper.veikti] * 2 + animationSize, 1);
 		Mapper.updaterText = true;
 		Mapper.On = false;
 		selected = false;
@@ -93,6 +94,14 @@ public class map : MonoBehaviour {
 		// The default state is taller by animationSize; MeniuOn adds it again while selected.
 		transform.localScale += new Vector3(0, animationSize,0);
 		if(selected) MeniuOff();
+		// After a highlight, the materials of colorNumbers get back the colours kept in Start.
+		if(!arDef)
+		{
+			for(int num = 0; num < colorNumbers.Length; num++)
+			{
+				renderer.materials[colorNumbers[num]].color = defColor[num];
+			}
+		}
 		renderer.materials[0].color = MapColor();
 		arDef= true;
 	}

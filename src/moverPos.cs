@@ -168,6 +168,7 @@ private Slider slider;
 		}
 		else{
 		zoom += (inputC.inputZoom.x * zoomSpeed + inputC.inputZoom.y * zoomSpeed) / 10;
+		zoom = Mathf.Clamp(zoom, zoomLimits.x, zoomLimits.y);
 	
 		}
 		Vector3 zoomOffset = new Vector3(zoom * moveAxis.x,zoom * moveAxis.y , zoom * moveAxis.z) + zoomPos;

@@ -297,7 +297,7 @@ public class selectAndAnimate : MonoBehaviour {
 			}
 			if(busena == 2){
 			Tekstas(0);}
-		else if(!gavejoScriptas.objectButton){
+		else if(busena != 1 && !gavejoScriptas.objectButton){
 			gavejoScriptas.Tekstas(siuntejoNr);}
 			
 		}
@@ -346,6 +346,8 @@ public class selectAndAnimate : MonoBehaviour {
 		
 		print("paspaustas");
 		diselectGlobal = true;
+		// A receiver has no receiver of its own: a click on it does nothing more.
+		if(busena == 1) return;
 		// spausti objekta.
 	
 		if(gavejoScriptas.animatioVeiksmas ){

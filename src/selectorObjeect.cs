@@ -72,10 +72,11 @@ public class selectorObjeect : MonoBehaviour {
         if (Physics.Raycast( Camera.main.ScreenPointToRay(Input.mousePosition), out hit)) {
             mouseOn = true;
             selectedTarget = hit.transform.gameObject;
-            // In material mode any hit counts as list[0]; the hit only supplies the triangle.
+            // In material mode only a hit on a mesh collider of list[0] counts; it supplies the
+            // triangle. Any other hit counts as nothing.
             if (oneObject) {
-                selectedTarget = list[0];
-                if (!selectedTarget) {
+                if (selectedTarget != list[0] || hit.triangleIndex < 0) {
+                    SelectNone();
                     return;
                 }
                 Mesh met = GetMesh(selectedTarget);

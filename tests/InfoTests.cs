@@ -67,7 +67,7 @@ public class InfoTests : Scena
 			scroll.raidziuSkaicius = 10;
 			scroll.animationOffOn = Add<Animator>(scroll.gameObject);
 			UiTextBarInfo i = Info();
-			i.pavadinimas = new[] { "Zemelapis", "Kitas" };
+			i.pavadinimas = new[] { "Zemelapis", "Kitas", "" };
 			return i;
 		});
 		Frames(2);
@@ -111,6 +111,10 @@ public class InfoTests : Scena
 		Assert.False(bar.animationOffOn.GetBool("OffOn"));
 		info.UpdateInfoTextAll(0); Frames();
 		Assert.True(scroll.scroolBar.activeSelf);
+		Assert.Equal("Zemelapis", bar.mapNameObect.GetComponent<Text>().text);
+		info.pavadinimasPagalObjekta = true;
+		info.UpdateSelectedforTimeLine(3); Frames();
+		Assert.Equal("Zemelapis", bar.mapNameObect.GetComponent<Text>().text);
 		NoErrors();
 	}
 
@@ -260,6 +264,7 @@ public class InfoTests : Scena
 			i.editTextApr = Add<Text>(Obj("text", apr.transform));
 			pav = Add<InputField>(Obj("pav", i.editor.transform));
 			i.editTextPav = Add<Text>(Obj("text", pav.transform));
+			Add<UiTextBarInfo>(Obj("bePavadinimu"));
 			return i;
 		});
 		Frames();
@@ -333,7 +338,8 @@ public class InfoTests : Scena
 			infoBarAnimator p = Add<infoBarAnimator>(Obj("editPanel"));
 			p.edit = true;
 			p.saveName = "panel";
-			p.tekstai = new string[3];
+			p.tekstai = new string[2];
+			p.infoTextPavadinimas = new string[3];
 			p.tekst = Add<Text>(Obj("tekst")).gameObject;
 			edit = Add<Text>(Obj("text", Add<InputField>(Obj("input")).transform));
 			p.editTekst = edit.gameObject;
@@ -350,9 +356,23 @@ public class InfoTests : Scena
 		b.tekstai[0] = "";
 		b.Load();
 		Assert.Equal("pakeistas", b.tekstai[0]);
+		b.kitasVeiksmas(); b.kitasVeiksmas();
+		b.ShwoText();
+		Assert.Equal(new[] { "pakeistas", "antras" }, b.tekstai);
 		PressKey(KeyCode.Tab);
 		Assert.False(input.activeSelf);
 		Assert.False(a.edit);
+		Build(() =>
+		{
+			infoBarAnimator p = Add<infoBarAnimator>(Obj("savePanel"));
+			p.isaugotiDabartini = true;
+			p.saveName = "dabartinis";
+			p.tekstai = new[] { "vienas", "du" };
+			p.editTekst = Add<Text>(Obj("text", Add<InputField>(Obj("input")).transform)).gameObject;
+			return p;
+		});
+		Frames();
+		Assert.Equal(new[] { "vienas", "du" }, TxtLoader.LoadList("dabartinis", 2));
 		NoErrors();
 	}
 
@@ -392,6 +412,14 @@ public class InfoTests : Scena
 		Assert.Equal(new[] { "savas", "kitas" }, own.infoTextAprasymas);
 		UiTextBarInfo hashes = Savas("hashes", "pirmas\nsakinys#antras", true);
 		Assert.Equal(new[] { "pirmas\nsakinys", "antras" }, hashes.infoTextAprasymas);
+		UiTextBarInfo titles = Build(() =>
+		{
+			UiTextBarInfo i = Add<UiTextBarInfo>(Obj("titles"));
+			i.textload2 = true;
+			i.tekstFilePav = new TextAsset("pirmas#antras");
+			return i;
+		});
+		Assert.Equal(new[] { "pirmas", "antras" }, titles.infoTextPavadinimas);
 		NoErrors();
 	}
 }

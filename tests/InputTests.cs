@@ -66,6 +66,12 @@ public class InputTests : Scena
 		Assert.False(inputC.click);
 		Assert.Equal(0.5f, inputC.inputMove.x, 4);
 		Assert.Equal(2f, inputC.inputMove.y);
+		foreach (TouchPhase phase in new[] { TouchPhase.Began, TouchPhase.Moved, TouchPhase.Ended })
+		{
+			Input.touches = new[] { new Touch { phase = phase, position = new Vector2(10, 10) } };
+			Frames();
+		}
+		Assert.False(inputC.click);
 		NoErrors();
 	}
 
@@ -73,7 +79,7 @@ public class InputTests : Scena
 	public void TheCameraPansOrbitsAndZoomsFromInputAndTheZoomButtonsAnimateTheZoom()
 	{
 		Ivestis();
-		moverPos pan = null, orbit = null, slide = null;
+		moverPos pan = null, orbit = null, slide = null, far = null;
 		Artintojas buttons = Build(() =>
 		{
 			pan = Add<moverPos>(Obj("pan"));
@@ -92,6 +98,11 @@ public class InputTests : Scena
 			slide.zoomTarget.localPosition = new Vector3(0, 1, 0);
 			slide.moveAxis = new Vector3(0, 1, 0);
 			slide.sliderTarget = Add<UnityEngine.UI.Slider>(Obj("slider")).transform;
+			far = Add<moverPos>(Obj("far"));
+			far.judejimooTipas = moverPos.JudejimooTipas.none;
+			far.zoomTipas = moverPos.ZoomTipas.zoomMove;
+			far.zoomTarget = Obj("farTarget").transform;
+			far.zoomLimits = new Vector2(0.2f, 0.55f);
 			Artintojas a = Add<Artintojas>(Obj("artintojas"));
 			a.mover = pan;
 			a.plius = Obj("plius");
@@ -114,6 +125,7 @@ public class InputTests : Scena
 		Assert.Equal(5.6f, pan.transform.localPosition.z, 4);
 		Assert.Equal(0.1f, slide.sliderTarget.GetComponent<UnityEngine.UI.Slider>().value, 4);
 		Assert.Equal(new Vector3(0, 1.1f, 0), slide.zoomTarget.localPosition);
+		Assert.Equal(new Vector3(0.55f, 0, 0), far.zoomTarget.localPosition);
 		pan.zoomLimits = new Vector2(0, 1);
 		buttons.ZoomOutOn();
 		Frames(60);

@@ -51,6 +51,11 @@ public class PointingTests : Scena
 		Frames();
 		Assert.False(durys.GetBool("OffOn"));
 		Assert.Equal(g.selectColor, Spalva(s.gameObject));
+		Pointer(new Vector3(0.2f, 4.8f, 0));
+		Frames();
+		Click();
+		Assert.Same(s.gameObject, g.pazymetas);
+		Assert.Equal("antras", tekstas.text);
 		NoErrors();
 	}
 
@@ -158,6 +163,7 @@ public class PointingTests : Scena
 		{
 			GameObject q = Part("a", Vector3.zero, Pilka, Pilka);
 			q.AddComponent<MeshCollider>();
+			Obj("kita").AddComponent<BoxCollider>().transform.position = new Vector3(2, 0, 0);
 			selectorObjeect so = Add<selectorObjeect>(Obj("selector"));
 			so.objektai = new[] { q };
 			so.materialSelector = true;
@@ -175,6 +181,10 @@ public class PointingTests : Scena
 		Assert.Equal(0, selectorObjeect.selected);
 		Assert.Equal(Color.red, Spalva(a, 0));
 		Assert.Equal(Pilka, Spalva(a, 1));
+		Pointer(new Vector3(2, 0, 0));
+		Frames();
+		Assert.Equal(-1, selectorObjeect.selected);
+		Assert.Equal(Pilka, Spalva(a, 0));
 		NoErrors();
 	}
 
@@ -251,6 +261,7 @@ public class PointingTests : Scena
 		UiBodyElements[] parts;
 		UiTextBarInfo info;
 		UiSelector sel = Body(out parts, out info);
+		sel.pazymetaPreke = true;
 		Frames();
 		Pointer(new Vector3(2.2f, -0.2f, 0));
 		Click();
@@ -272,6 +283,7 @@ public class PointingTests : Scena
 		Engine.Scene(5, () => Obj("lygis5"));
 		Engine.Scene(3, () => Obj("lygis3"));
 		SelectGo go1 = null;
+		SelectGo2 go3 = null;
 		SelectGo2 go2 = Scene(() =>
 		{
 			Add<UiControl>(Obj("control")).scenos = new[] { new Scenos { lygis = new[] { 0 } }, new Scenos { lygis = new[] { 0, 3 } } };
@@ -280,6 +292,8 @@ public class PointingTests : Scena
 			go1.zaidimoLygis = 5;
 			SelectGo2 g = Add<SelectGo2>(Part("lygis2", new Vector3(2, 0, 0), Pilka));
 			g.loadScene = new Vector2(1, 1);
+			go3 = Add<SelectGo2>(Part("nerenkamas", new Vector3(2, 3, 0), Pilka));
+			go3.select = false;
 			return g;
 		});
 		Pointer(new Vector3(-1.8f, -0.2f, 0));
@@ -289,6 +303,7 @@ public class PointingTests : Scena
 		Frames(13);
 		Assert.Equal(Pilka, Spalva(go1.gameObject));
 		Assert.Equal(go2.selectColor, Spalva(go2.gameObject));
+		Assert.Equal(Pilka, Spalva(go3.gameObject));
 		Pointer(new Vector3(5, 5, 0));
 		Frames(4);
 		Assert.Equal(1 - 0.72f, Spalva(go2.gameObject).a, 3);
@@ -320,7 +335,8 @@ public class PointingTests : Scena
 			m.meniu = Add<Animator>(Obj("meniu")).gameObject;
 			m.valstybesTekstas = Add<Text>(Obj("valstybe")).gameObject;
 			m.aprasymoTekstas = Add<Text>(Obj("aprasymas")).gameObject;
-			region = Add<map>(Part("Lietuva", Vector3.zero, Color.white));
+			region = Add<map>(Part("Lietuva", Vector3.zero, Color.white, Pilka));
+			region.colorNumbers = new[] { 0, 1 };
 			region.pavadinimas = "Lietuva";
 			region.aprasymas = new[] { "gyventojai", "plotas" };
 			region.value = new[] { 0.5f, 0.25f, 0f };
@@ -346,6 +362,9 @@ public class PointingTests : Scena
 		Pointer(new Vector3(5, 5, 0));
 		Frames(50);
 		Assert.True(meniu.GetBool("OffOn"));
+		Assert.Equal(0.5f + region.animationSize, region.transform.localScale.y, 4);
+		Assert.Equal(Pilka, Spalva(region.gameObject, 1));
+		Assert.Equal(Color.Lerp(Color.white, Color.blue, 0.25f), Spalva(region.gameObject));
 		Frames(55);
 		Assert.False(meniu.GetBool("OffOn"));
 		Pointer(new Vector3(0.2f, -0.2f, 0));

@@ -228,7 +228,7 @@ namespace UnityEngine
 				far = Mathf.Min(far, Mathf.Max(t1, t2));
 			}
 			if (near > far) return false;
-			hit = new RaycastHit { collider = this, distance = near, point = ray.GetPoint(near) };
+			hit = new RaycastHit { collider = this, distance = near, point = ray.GetPoint(near), triangleIndex = -1 };
 			return true;
 		}
 	}
