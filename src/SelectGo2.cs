@@ -94,10 +94,10 @@ public class SelectGo2 : MonoBehaviour
 
     private void Cliked()
     {
-        // x is the level and y is the menu; fractions are truncated.
-        int level = (int)loadScene.x;
-        int meniu = (int)loadScene.y;
-        UiLoader.loadLevel(meniu, level);
+        // x is the menu and y is the level; fractions are truncated.
+        int meniu = (int)loadScene.x;
+        int level = (int)loadScene.y;
+        UiLoader.loadLevel(level, meniu);
     }
 
 

@@ -499,9 +499,7 @@ public class UiLoader : MonoBehaviour
     static public void loadLevel(int level, int meniu)
     {
         // The parameter order is swapped here: UiControl.LoadLevel takes (meniu, level).
-        level = UiControl.LoadLevel(meniu, level);
-
-        load(level);
+        load(UiControl.LoadLevel(meniu, level));
     }
 
 }

@@ -223,15 +223,15 @@ public class UiSelector : MonoBehaviour
         // to the text handling.
         if (selected < loadLevel.Length)
         {
-            int level = (int)loadLevel[selected].x;
+            int meniu = (int)loadLevel[selected].x;
             int nr = (int)loadLevel[selected].y;
-            if (level < 0)
+            if (meniu < 0)
             {
                 AnimateDoors(nr);
             }
             else
             {
-                UiLoader.loadLevel(nr, level);
+                UiLoader.loadLevel(nr, meniu);
             }
             return;
         }

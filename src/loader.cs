@@ -57,17 +57,17 @@ public class loader : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Indices below loadLevel.Length use x as level and y as setup; higher ones index loadList
+	/// Indices below loadLevel.Length use x as menu and y as level; higher ones index loadList
 	/// directly with the same number.
 	/// </summary>
 	public void LoadLevelList(int knopke)
 	{
 		if(knopke < loadLevel.Length)
 		{
-			int lvl = (int) loadLevel[knopke].x;
-			int setup = (int) loadLevel[knopke].y;
+			int meniu = (int) loadLevel[knopke].x;
+			int level = (int) loadLevel[knopke].y;
 			
-			UiLoader.loadLevel(setup, lvl);
+			UiLoader.loadLevel(level, meniu);
 		}
 		else dontDestroy.LoadLevel(loadList[knopke]);
 	}

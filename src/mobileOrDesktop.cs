@@ -70,18 +70,18 @@ public class mobileOrDesktop : MonoBehaviour {
     }
 
     public void LoadScene(int nr) {
-        // Each Vector2 holds x as the mobile number and y as the scene index, e.g. (1, 3) loads
-        // scene 3 with mobile 1.
+        // Each Vector2 holds x as the menu and y as the level, e.g. (1, 3) loads level 3 of
+        // menu 1.
         if (nr>loadScene.Length-1) {
             return;
         }
-        int mobileNr = (int)loadScene[nr].x;
-        int scene = (int)loadScene[nr].y;
-        UiLoader.loadLevel(scene, mobileNr);
+        int meniu = (int)loadScene[nr].x;
+        int level = (int)loadScene[nr].y;
+        UiLoader.loadLevel(level, meniu);
     }
 
     public void loadLevel(){
-        // startScena[0] is the mobile number, startScena[1] the scene.
+        // startScena[0] is the menu, startScena[1] the level.
         UiLoader.loadLevel(startScena[1], startScena[0]);
     }
 }
