@@ -163,8 +163,8 @@ public class UiSelector : MonoBehaviour
             return;
         }
 
-        string naimacijoesSaveVal = animationNames[animacijosNr];
-        bool animState = animacija.GetBool(naimacijoesSaveVal);
+        string animacijosPavadinimas = animationNames[animacijosNr];
+        bool animState = animacija.GetBool(animacijosPavadinimas);
         // Index 0 also shows or hides the kapotas objects, and index 5 the bagazine objects, to
         // match the new animator state.
         if (animacijosNr == 0)
@@ -175,7 +175,7 @@ public class UiSelector : MonoBehaviour
         {
             Bagazine(!animState);
         }
-        animacija.SetBool(naimacijoesSaveVal, !animState);
+        animacija.SetBool(animacijosPavadinimas, !animState);
     }
     // ijungia desktopeui objektus kurie sanaujo vynyla
     void Kapotas(bool state)

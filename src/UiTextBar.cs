@@ -265,10 +265,10 @@ public class UiTextBar : MonoBehaviour {
     void OffOnAnimation()
     {
         offOn = UiControl.textOn;
-        bool animacijosIvvars = animationOffOn.GetBool("OffOn");
+        bool animacijosBusena = animationOffOn.GetBool("OffOn");
         
         //---------------->>> jeigu pasibaige textas bet dar reikia kazkka atnaujint
-        if (offOn && animacijosIvvars == offOn)
+        if (offOn && animacijosBusena == offOn)
         {
             restart = !animationOffOn.GetBool("restart");
             animationOffOn.SetBool("restart", restart);

@@ -327,8 +327,8 @@ public class inputC : MonoBehaviour
 				// previous inputZoom.
 				if (!(Input.GetKey("space") || Input.GetKey("q") || Input.GetKey("w") || Input.GetKey("e") || Input.GetKey("r")))
 				{
-				float insynZoom = -Input.GetAxis("Mouse ScrollWheel") * 2f;
-				inputZoom = new Vector2(0f + insynZoom, 0);
+				float ratukoZoom = -Input.GetAxis("Mouse ScrollWheel") * 2f;
+				inputZoom = new Vector2(0f + ratukoZoom, 0);
 				}
 			}
 			

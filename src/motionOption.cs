@@ -72,7 +72,7 @@ public class motionOption : MonoBehaviour {
 		float kampasA = 0;
 		float kampasB = variklis.localEulerAngles.z + rotation;
 		float kampasC = 0;
-		float kodelKampas = -1f;
+		float kampoZenklas = -1f;
 		
 		kampasB = Mathf.Repeat(kampasB,360);
 		// Angles above 180 are mirrored and flip the tilt sign so the rod leans the other way on
@@ -80,7 +80,7 @@ public class motionOption : MonoBehaviour {
 		if(kampasB > 180)
 		{
 			kampasB = 360 - kampasB;
-			kodelKampas = 1;
+			kampoZenklas = 1;
 		}
 		// Exact 0 or 180 would make sin zero and divide by zero below.
 		if(kampasB == 0) kampasB = 0.01f;
@@ -94,7 +94,7 @@ public class motionOption : MonoBehaviour {
 		
 		float sz = distanceA + variklisPos.y;
 		lookAtTarget.localPosition = new Vector3(lookAtTarget.localPosition.x,sz,lookAtTarget.localPosition.z);
-		kampasC *= kodelKampas;
+		kampasC *= kampoZenklas;
 		transform.localEulerAngles = new Vector3(kampasC * lookAtAxis.x,kampasC * lookAtAxis.y,kampasC *lookAtAxis.z);
 		size = distanceA / sizeMax;
 	}
