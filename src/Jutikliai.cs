@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -31,8 +30,6 @@ public class Jutikliai : MonoBehaviour {
     private float myTime;
     private ObjectResetter reset;
     private bool suklydote;
-
-    private static Dictionary<string, int> ac;
 
     // Use this for initialization
     void Start() {

@@ -39,16 +39,13 @@ public class TxtLoader: MonoBehaviour {
 	
 	public static string[] LoadList2(string name, int stringSize)
 	{
-		// This array is replaced by the Split result, so stringSize does not limit how many
-		// entries are returned.
-		string[] tekstai = new string[stringSize];
-		
 		StreamReader reader = new StreamReader (path + name + ".txt");
 		
 		string tekstas = reader.ReadToEnd();
 
 
-		tekstai = tekstas.Split('#');
+		// stringSize does not limit how many entries are returned.
+		string[] tekstai = tekstas.Split('#');
 		Debug.Log ("failas ikeltas: " + path + name + ".txt");
 		reader.Close ();
 		return tekstai;
@@ -121,11 +118,7 @@ public class TxtLoader: MonoBehaviour {
 
 	public static string LoadTxtFromTxtFile(TextAsset txt)
 	{
-		string tekstas;
-
-		tekstas = txt.text;
-
-		return tekstas;		
+		return txt.text;
 	}
 
 

@@ -87,10 +87,9 @@ public class UiControl : MonoBehaviour
         int raides = 0;
         int pozicija = 0;
 
-        foreach (string tas in splited)
+        foreach (string newS in splited)
         {
             string result = string.Empty;
-            string newS = tas;
             //check if s contain #, if so, start another text
             if (newS.Contains("#"))
             {
@@ -147,8 +146,7 @@ public class UiControl : MonoBehaviour
             }
         }
 
-        string[] result2 = fullTextSplited.Split("#"[0]);
-        return result2;
+        return fullTextSplited.Split("#"[0]);
     }
 
 

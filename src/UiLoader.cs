@@ -230,7 +230,6 @@ public class UiLoader : MonoBehaviour
     //------------------------------>>> isijungo ijungia text laukelius
     public void OffOnInfoBar()
     {
-        bool z = UiControl.textOn;
         // When foreceText[0] is set, the visibility follows foreceText[2] instead of textOn. If
         // [2] is set, text is turned off and [2] cleared; otherwise [1] and [2] are set and text
         // is turned on.
@@ -260,7 +259,7 @@ public class UiLoader : MonoBehaviour
         }
         else
         {
-            UiControl.textOn = !z;
+            UiControl.textOn = !UiControl.textOn;
         }
 
     }
@@ -375,9 +374,7 @@ public class UiLoader : MonoBehaviour
     public void KrepselioEditorius()
     {
         InfoText();
-        int l = UiControl.LoadLevel(0, 2);
-
-        load(l);
+        load(UiControl.LoadLevel(0, 2));
     }
 
     //------------------------> atnaujina prekes spalva
@@ -389,8 +386,7 @@ public class UiLoader : MonoBehaviour
             UiControl.selected = int.Parse(pazymetaPreke.text);
         }
         // Reloads the current scene so that the new selection is applied.
-        int x = Application.loadedLevel;
-        Application.LoadLevel(x);
+        Application.LoadLevel(Application.loadedLevel);
     }
 
     //-------------------------------------->>> naujina timera
@@ -490,8 +486,7 @@ public class UiLoader : MonoBehaviour
         }
         else
         {
-            int l = UiControl.BackLevel();
-            load(l);
+            load(UiControl.BackLevel());
         }
     }
 

@@ -45,7 +45,7 @@ public class UiSize : MonoBehaviour {
 		UnityEngine.UI.VerticalLayoutGroup[] vert = gameObject.GetComponentsInChildren<UnityEngine.UI.VerticalLayoutGroup> ();
 
 		if (vert.Length > 0) {
-			spacing = (float)vert [0].spacing;
+			spacing = vert [0].spacing;
 			ilgis = objektai.Length * spacing + 20;
 		}
 

@@ -492,8 +492,7 @@ public class UiTextBar : MonoBehaviour {
 
     public void OffOn()
     {
-        bool z = UiControl.textOn;
-        UiControl.textOn = !z;
+        UiControl.textOn = !UiControl.textOn;
 
     }
 

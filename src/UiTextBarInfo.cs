@@ -79,10 +79,10 @@ public class UiTextBarInfo : MonoBehaviour {
         // The Text is expected to be the child of its InputField, so the parent is searched when
         // no field is assigned.
         if (editTextApr && !inputAprasymas) {
-            inputAprasymas = editTextApr.transform.parent.gameObject.GetComponent<InputField>() as InputField;
+            inputAprasymas = editTextApr.transform.parent.gameObject.GetComponent<InputField>();
         }
         if (editTextPav && !inputPavadinimas) {
-            inputPavadinimas = editTextPav.transform.parent.gameObject.GetComponent<InputField>() as InputField;
+            inputPavadinimas = editTextPav.transform.parent.gameObject.GetComponent<InputField>();
         }
         if (!notImportText) {
             LoadText();

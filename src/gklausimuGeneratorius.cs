@@ -58,8 +58,6 @@ public class gklausimuGeneratorius : MonoBehaviour {
     private void Setup() {
         Sumaisyti();
 
-        int ski = 0;
-
         // Relies on klausti and klausimaiSumaisyti having at least uzduociuKiekis entries.
         for (int i = 0; i < uzduociuKiekis; i++) {
             klausimas go = klausti[i];

@@ -230,7 +230,6 @@ public class inputC : MonoBehaviour
 	void TouchDown()
 	{
 		RaycastHit hit;
-		hit = new RaycastHit();
 		for (int i = 0; i < Input.touchCount; i++)
 		{
 			if (Input.GetTouch(i).phase.Equals(TouchPhase.Began))
@@ -328,7 +327,7 @@ public class inputC : MonoBehaviour
 				if (!(Input.GetKey("space") || Input.GetKey("q") || Input.GetKey("w") || Input.GetKey("e") || Input.GetKey("r")))
 				{
 				float ratukoZoom = -Input.GetAxis("Mouse ScrollWheel") * 2f;
-				inputZoom = new Vector2(0f + ratukoZoom, 0);
+				inputZoom = new Vector2(ratukoZoom, 0);
 				}
 			}
 			

@@ -160,8 +160,6 @@ public class selectAndAnimate : MonoBehaviour {
 		// Applies the initial open/closed animation state on receivers so the scene starts
 		// matching animationOnOff.
 		if(animuotasObjektas && busena == 1) {animator.SetBool(veiksmaiButon [0],animationOnOff);}
-			
-		if(animuotasObjektas && busena == 1) {animator.SetBool(veiksmaiButon[0], animationOnOff);}
 		
 		if(tekstasUI.Length != 0 && busena == 1){
 			if(tekstoObjektas) {tekstas.text = tekstasUI[0];}}
