@@ -69,14 +69,14 @@ public class UiLineAnimator : MonoBehaviour {
             test = veikejai;
             UpdateLine(veikejai, efektasL);
             if (a<pavadinimai.Length) {
-                Text texGO = allLines[a].GetComponentInChildren<Text>();
+                Text tekstas = allLines[a].GetComponentInChildren<Text>();
                 // Line name uses the first word of its label, e.g. "Front door" gives
                 // "line-Front".
                 string[] ptext = pavadinimai[a].Split(" "[0]);
                 allLines[a].name = "line-" + ptext[0];
-                texGO.text = pavadinimai[a];
+                tekstas.text = pavadinimai[a];
                 // Size is divided by 1000, so 15 gives scale 0.015.
-                texGO.gameObject.transform.localScale = new Vector3(tekstoDydis / 1000, tekstoDydis / 1000, tekstoDydis / 1000);
+                tekstas.gameObject.transform.localScale = new Vector3(tekstoDydis / 1000, tekstoDydis / 1000, tekstoDydis / 1000);
             }
             UiLineUpdate uiL = allLines[a].GetComponent<UiLineUpdate>();
             if (uiL) {

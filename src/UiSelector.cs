@@ -371,12 +371,12 @@ public class UiSelector : MonoBehaviour
     void SearchMesh()
     {
         Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-        RaycastHit button;
+        RaycastHit hit;
         // Any hit that is not in the list counts as nothing, including a collider in front of a
         // listed object. Camera.main must exist.
-        if (Physics.Raycast(ray, out button))
+        if (Physics.Raycast(ray, out hit))
         {
-            if (SerchIOnList(button.transform.gameObject))
+            if (SerchIOnList(hit.transform.gameObject))
             {
                 none = false;
             }

@@ -24,10 +24,10 @@ public class UiSize : MonoBehaviour {
 	}
 
 	void Objektai(){
-		buttonName[] Button = gameObject.GetComponentsInChildren<buttonName> ();
-		objektai = new GameObject[Button.Length];
-		for (int i = 0; i < Button.Length; i++) {
-			objektai [i] = Button [i].gameObject;
+		buttonName[] mygtukai = gameObject.GetComponentsInChildren<buttonName> ();
+		objektai = new GameObject[mygtukai.Length];
+		for (int i = 0; i < mygtukai.Length; i++) {
+			objektai [i] = mygtukai [i].gameObject;
 		}
 
 	}

@@ -60,25 +60,25 @@ public class gklausimuGeneratorius : MonoBehaviour {
 
         // Relies on klausti and klausimaiSumaisyti having at least uzduociuKiekis entries.
         for (int i = 0; i < uzduociuKiekis; i++) {
-            klausimas go = klausti[i];
-            Uzduotys got = klausimaiSumaisyti[i];
+            klausimas klaus = klausti[i];
+            Uzduotys uzd = klausimaiSumaisyti[i];
 
-            go.uzduotis = got.uzduotis;
+            klaus.uzduotis = uzd.uzduotis;
 
             // Picks 0 or 1 to choose which side the first answer appears on; Invert records the
             // choice.
             int atsakymoID = Random.Range(0, 2);
 
             if (atsakymoID == 1) {
-                go.atsakymas1 = got.atsakymas1;
-                go.atsakymas2 = got.atsakymas2;
-                go.Invert = true;
+                klaus.atsakymas1 = uzd.atsakymas1;
+                klaus.atsakymas2 = uzd.atsakymas2;
+                klaus.Invert = true;
             }
 
             else {
-                go.atsakymas1 = got.atsakymas2;
-                go.atsakymas2 = got.atsakymas1;
-                go.Invert = false;
+                klaus.atsakymas1 = uzd.atsakymas2;
+                klaus.atsakymas2 = uzd.atsakymas1;
+                klaus.Invert = false;
             }
 
         }
