@@ -44,8 +44,7 @@ public class inputC : MonoBehaviour
 
 		foreach(Touch touch in Input.touches)
 		{
-			int ID = touch.fingerId;
-			if (EventSystem.current.IsPointerOverGameObject(ID)) return true;
+			if (EventSystem.current.IsPointerOverGameObject(touch.fingerId)) return true;
 		}
 		return false;
     }

@@ -101,9 +101,8 @@ public class motionOption : MonoBehaviour {
 
 	void Mover(){
 		Vector3 motion = new Vector3(mover.position.x * moverAxis.x,mover.position.y * moverAxis.y,mover.position.z * moverAxis.z);
-		Vector3 start = Vector3.zero;
 		// Axes with moverAxis 1 follow the mover; axes with 0 keep the start position.
-		start = new Vector3(StartPos.x *(1- moverAxis.x),StartPos.y *(1- moverAxis.y),StartPos.z *(1- moverAxis.z));
+		Vector3 start = new Vector3(StartPos.x *(1- moverAxis.x),StartPos.y *(1- moverAxis.y),StartPos.z *(1- moverAxis.z));
 		transform.position = start + motion;
 	}
 
